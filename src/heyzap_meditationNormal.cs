@@ -1,0 +1,75 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class heyzap_meditationNormal : MonoBehaviour
+{
+    public bool bool_;
+
+    public heyzap_meditationNormal()
+    {
+    }
+
+    public virtual void Start()
+    {
+        Heyzap.HeyzapAds.Start("YOUR_HEYZAP_PUBLISHER_ID", 0);
+    }
+
+    public virtual void Update()
+    {
+        // bool_ marks a pending video request from ShowVideo; it is cleared before Show so one
+        // request shows one video once loaded.
+        if (Heyzap.HZVideoAd.IsAvailable() && this.bool_)
+        {
+            this.bool_ = false;
+            Heyzap.HZVideoAd.Show();
+        }
+    }
+
+    public virtual void ShowBanner()
+    {
+        Debug.Log("Banner");
+        Heyzap.HZBannerShowOptions hZBannerShowOption = new Heyzap.HZBannerShowOptions();
+        hZBannerShowOption.Position = "top";
+        Heyzap.HZBannerAd.ShowWithOptions(hZBannerShowOption);
+    }
+
+    public virtual void ShowInter()
+    {
+        // Unlike ShowVideo, no fetch comes first, so nothing shows unless an interstitial is
+        // already loaded.
+        Heyzap.HZInterstitialAd.Show();
+        Debug.Log("Inter");
+    }
+
+    public virtual void ShowVideo()
+    {
+        this.bool_ = true;
+        Heyzap.HZVideoAd.Fetch();
+    }
+
+    public virtual void IncentiveADS()
+    {
+        // No timer or reward here: if the ad is not available right after the fetch, the call does
+        // nothing.
+        Heyzap.HZIncentivizedAd.Fetch();
+        if (Heyzap.HZIncentivizedAd.IsAvailable())
+        {
+            Heyzap.HZIncentivizedAd.Show();
+        }
+    }
+
+    public virtual void TestSuit()
+    {
+        Heyzap.HeyzapAds.ShowMediationTestSuite();
+    }
+
+    public virtual void hidebanner()
+    {
+        Heyzap.HZBannerAd.Hide();
+    }
+
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,53 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class rightZombieRoadInstant : MonoBehaviour
+{
+    public float tame_move;
+
+    public bool en_move;
+
+    public bool en_spawn;
+
+    public float speed;
+
+    public rightZombieRoadInstant()
+    {
+    }
+
+    public virtual void Start()
+    {
+    }
+
+    public virtual void Update()
+    {
+        this.tame_move = this.tame_move + Time.deltaTime;
+        if (this.en_move)
+        {
+            this.transform.position = this.transform.position - (Vector3.right * Time.deltaTime * this.speed);
+        }
+        // Mirror of leftZombieRoadInstant: moves left for 5 seconds, then right until 10 seconds,
+        // then the cycle restarts.
+        if (this.tame_move > 5)
+        {
+            this.en_move = false;
+            this.transform.position = this.transform.position + (Vector3.right * Time.deltaTime * this.speed);
+            if (this.tame_move > 10)
+            {
+                this.en_move = true;
+                this.tame_move = 0;
+            }
+        }
+        // While en_spawn is set, the object moves 1 unit along z every frame, regardless of frame
+        // time.
+        if (this.en_spawn)
+        {
+            this.transform.position = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z + 1);
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}
