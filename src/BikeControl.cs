@@ -168,7 +168,7 @@ en_sS = true;
 		rigidbody.velocity = velocity;
 
 		anim = (Animator)gameObject.GetComponent(typeof(Animator));
-		if(PlayerPrefs.GetInt("Sound",0)==0)
+		if(PlayerPrefs.GetInt("Sound_state",0)==0)
 		StartCoroutine(BikeEngine());
 		start_ = true;
 
@@ -279,7 +279,7 @@ public virtual void Update(){
 		}else{
 				if(audio.pitch != 1){
 				audio.pitch = 1;
-					if(PlayerPrefs.GetInt("Sound",0)==0)
+					if(PlayerPrefs.GetInt("Sound_state",0)==0)
 					nitros_.Stop();
 				}
 	}
@@ -423,7 +423,7 @@ GUI.matrix  = Matrix4x4.TRS(Vector3.zero,Quaternion.identity,new Vector3(ratio_.
 }
 
 public virtual void OnTriggerEnter(Collider obj){
-	if(obj.gameObject.tag.Equals("Ammo") && PlayerPrefs.GetInt("Sound",0) == 0)
+	if(obj.gameObject.tag.Equals("Ammo") && PlayerPrefs.GetInt("Sound_state",0) == 0)
 		ammo_collect.Play();
 	// A boost pickup adds 35 and is capped at 100; at 80, the result is 100, not 115.
 	if(obj.gameObject.tag.Equals("Boost") && boost_amoutn < 100){
@@ -485,14 +485,14 @@ public  virtual void  OnTriggerStay(Collider ob){
 public  virtual void GetHit(){
 
 if(game_over == false){
-		if(PlayerPrefs.GetInt("Sound",0)==0 && game_over == false){
+		if(PlayerPrefs.GetInt("Sound_state",0)==0 && game_over == false){
 		audio.loop = false;
 		audio.volume = 1;
 		audio.clip = crash_clip;
 		audio.Play();
 		}
 		PlayerPrefs.SetInt("gameOver",1);
-		gameOver.SendMessage("Over");
+		gameOver.SendMessage("GameOver");
 		game_over = true;
 		cur_body_hide.active = false;
 		rg_doll.active = true;
@@ -513,14 +513,14 @@ if(game_over == false){
 
 public  virtual void GetHitLeft(){
 	if(game_over == false){
-		if(PlayerPrefs.GetInt("Sound",0)==0 && game_over == false){
+		if(PlayerPrefs.GetInt("Sound_state",0)==0 && game_over == false){
 			audio.loop = false;
 			audio.volume = 1;
 			audio.clip = crash_clip;
 			audio.Play();
 			}
 		PlayerPrefs.SetInt("gameOver",1);
-		gameOver.SendMessage("Over");
+		gameOver.SendMessage("GameOver");
 		game_over = true;
 		cur_body_hide.active = false;
 		rg_doll.active = true;
@@ -540,14 +540,14 @@ public  virtual void GetHitLeft(){
 	
 	public  virtual void GetHitRight(){
 	if(game_over == false){
-		if(PlayerPrefs.GetInt("Sound",0)==0 && game_over == false){
+		if(PlayerPrefs.GetInt("Sound_state",0)==0 && game_over == false){
 			audio.loop = false;
 			audio.volume = 1;
 			audio.clip = crash_clip;
 			audio.Play();
 			}
 		PlayerPrefs.SetInt("gameOver",1);
-		gameOver.SendMessage("Over");
+		gameOver.SendMessage("GameOver");
 		game_over = true;
 		cur_body_hide.active = false;
 		rg_doll.active = true;
@@ -563,14 +563,14 @@ public  virtual void GetHitLeft(){
 	}
 }
 /// <summary>
-/// This path sets neither the gameOver pref nor calls Over, and uses continuous force instead of an
+/// This path sets neither the gameOver pref nor sends GameOver, and uses continuous force instead of an
 /// impulse.
 /// </summary>
 public   virtual 	void  OnCollisionEnter(Collision ob){
 
 	if(ob.gameObject.tag.Equals("SideHurdle") || ob.gameObject.tag.Equals("Enemy")){
 	if(game_over == false){
-		if(PlayerPrefs.GetInt("Sound",0)==0 && game_over == false){
+		if(PlayerPrefs.GetInt("Sound_state",0)==0 && game_over == false){
 		audio.loop = false;
 		audio.volume = 1;
 		audio.clip = crash_clip;

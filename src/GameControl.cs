@@ -86,6 +86,14 @@ public class GameControl : MonoBehaviour
     }
 
     /// <summary>
+    /// BikeControl sends Score for each zombie it hits; each adds one to the Cash shown here.
+    /// </summary>
+    public virtual void Score()
+    {
+        PlayerPrefs.SetInt("Cash", PlayerPrefs.GetInt("Cash", 0) + 1);
+    }
+
+    /// <summary>
     /// Reference resolution: every Rect in the GUI methods is laid out in these units, and
     /// AutoResize scales them to the real screen.
     /// </summary>
@@ -115,6 +123,10 @@ public class GameControl : MonoBehaviour
                 gameObject.SendMessage("ShowBanner");
             }
         }
+        // The sign-in offer with the best distance, shown until yes or no is pressed.
+        if (play_signin)
+            LeaderBoard_PopUp();
+
         // If the the game is paused, gives teh pause GUI.
         if (pause_)
             PausePopUp();
@@ -220,7 +232,11 @@ public class GameControl : MonoBehaviour
         float distance_ = bikes_[PlayerPrefs.GetInt("Bike_Num", 0)].transform.position.z / 200;
         GUI.Label(new Rect((Swidth / 2), Sheight / 2, 300, 100), "" + distance_.ToString("F0") + " km", textStyle);
 
-        // Placed 45 units above the distance label; the best score is only read here.
+        // A distance that beats the best is recorded as the new best.
+        if (distance_ > PlayerPrefs.GetFloat("HighScore", 0f))
+            PlayerPrefs.SetFloat("HighScore", distance_);
+
+        // Placed 45 units above the distance label.
         GUI.Label(new Rect((Swidth / 2), Sheight / 2 - 45, 300, 100), "" + PlayerPrefs.GetFloat("HighScore", 0f).ToString("F0") + " km", textStyle);
 
         // If the user presses the menu button:

@@ -80,7 +80,7 @@ public class heyzap_meditationMenu : MonoBehaviour
 			HeyzapAds.ShowMediationTestSuite();
 		}
 		
-		public virtual void hidebanner (){
+		public virtual void HideBanner (){
 			HZBannerAd.Hide();
 		}
 }

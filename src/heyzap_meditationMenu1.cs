@@ -91,7 +91,7 @@ public class heyzap_meditationMenu1 : MonoBehaviour
         Heyzap.HeyzapAds.ShowMediationTestSuite();
     }
 
-    public virtual void hidebanner()
+    public virtual void HideBanner()
     {
         Heyzap.HZBannerAd.Hide();
     }

@@ -64,7 +64,7 @@ public class heyzap_meditationNormal : MonoBehaviour
         Heyzap.HeyzapAds.ShowMediationTestSuite();
     }
 
-    public virtual void hidebanner()
+    public virtual void HideBanner()
     {
         Heyzap.HZBannerAd.Hide();
     }

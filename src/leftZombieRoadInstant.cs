@@ -75,6 +75,32 @@ public class leftZombieRoadInstant : MonoBehaviour
         Debug.DrawLine(new Vector3(vector3.x, vector3.y, vector3.z), raycastHit.point, Color.red);
     }
 
+    /// <summary>
+    /// Sent by BikeControl to the zombie it hits: the zombie is removed shortly after, so that
+    /// BikeControl picks up the next clone by name.
+    /// </summary>
+    public virtual void Death()
+    {
+        UnityEngine.Object.Destroy(this.gameObject, 1f);
+    }
+
+    /// <summary>
+    /// Sent with Death: the struck body is carried off along the road.
+    /// </summary>
+    public virtual void Chay()
+    {
+        this.en_spawn = true;
+    }
+
+    /// <summary>
+    /// Sent by BikeControl to an enemy in reach while the rider hits: both of the above.
+    /// </summary>
+    public virtual void GetHit()
+    {
+        this.Death();
+        this.Chay();
+    }
+
     public virtual void Main()
     {
     }

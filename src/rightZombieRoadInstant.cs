@@ -47,6 +47,32 @@ public class rightZombieRoadInstant : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Sent by BikeControl to the zombie it hits: the zombie is removed shortly after, so that
+    /// BikeControl picks up the next clone by name.
+    /// </summary>
+    public virtual void Death()
+    {
+        UnityEngine.Object.Destroy(this.gameObject, 1f);
+    }
+
+    /// <summary>
+    /// Sent with Death: the struck body is carried off along the road.
+    /// </summary>
+    public virtual void Chay()
+    {
+        this.en_spawn = true;
+    }
+
+    /// <summary>
+    /// Sent by BikeControl to an enemy in reach while the rider hits: both of the above.
+    /// </summary>
+    public virtual void GetHit()
+    {
+        this.Death();
+        this.Chay();
+    }
+
     public virtual void Main()
     {
     }
