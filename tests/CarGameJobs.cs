@@ -173,3 +173,181 @@ public class CarGameJobs : RacePlay
 		NoExceptions();
 	}
 }
+
+public class CarGameJobs2 : RacePlay
+{
+	[Fact]
+	public void Traffic_TakesLanesByMode_KeepsItsSpeed_AndFliesOffAProtectedPlayer()
+	{
+		StartRace(mode: 2, coins: 100);
+		float[] laneX = { -6, -3, 0, 3, 6 };
+		for (int i = 0; i < 8; i++)
+		{
+			traffic_fwd car = Traffic(i);
+			int lane = (int)car.X_axis_position;
+			Assert.Equal(laneX[lane - 1], car.transform.position.x, 0.1f);
+			Assert.Equal(lane >= 4, car.isRotation);
+			Assert.Equal(lane >= 4 ? 180 : 0, car.transform.eulerAngles.y, 1f);
+			Assert.Equal(10, car.rb.velocity.magnitude, 0.01f);
+		}
+		Tap("SuperShield");
+		for (int i = 0; i < 8; i++) Obj("traffic_" + i).SetActive(false);
+		traffic_fwd hit = Ahead(0, 6);
+		hit.transform.rotation = Quaternion.identity;
+		hit.isRotation = false;
+		hit.minSpeed = 0;
+		Until(() => hit.isFly, 3);
+		Wait(1);
+		Assert.True(hit.transform.position.y > 5);
+		Assert.Equal(1, Hud.cars_destroyed);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void Pickups_SpawnAheadAtSpeed_AndCoinsAddOneOrFive()
+	{
+		StartClearRace();
+		Host.Hold("up", true);
+		Until(() => Clone("Coin_pack") != null, 20);
+		GameObject pack = Clone("Coin_pack");
+		Assert.Equal(Car.transform.position.z + 100, pack.transform.position.z, 2f);
+		SteerTo(pack.transform.position.x);
+		Until(() => Pref("coin_count") == 9, 5);
+		Until(() => Clone("Boost") != null, 15);
+		GameObject bolt = Clone("Boost");
+		Assert.Equal(Car.transform.position.z + 150, bolt.transform.position.z, 2f);
+		SteerTo(bolt.transform.position.x);
+		Until(() => Car.Boost_count == 1, 5);
+		Assert.False(Car.isBoost);
+		Host.Hold("up", false);
+		NoExceptions();
+	}
+}
+
+public class CarGameJobs3 : RacePlay
+{
+	[Fact]
+	public void PowerUps_SuperBoostHoldsBoostSpeedFifteenSeconds_AndCountsCarsItDestroys()
+	{
+		StartRace(coins: 100);
+		Tap("SuperBoost");
+		Assert.Equal(0, Pref("coin_count"));
+		for (int i = 0; i < 8; i++) Obj("traffic_" + i).SetActive(false);
+		Wait(2);
+		Assert.Equal(55, Car.currentSpeed);
+		Ahead(0, 20).minSpeed = 0;
+		Wait(12);
+		Assert.True(Car.isPowerBoost_car || Hud.isPowerBoost_gui);
+		Assert.Equal(55, Car.currentSpeed);
+		Assert.Equal(1, Hud.cars_destroyed);
+		Wait(1.2f);
+		Assert.False(Hud.isSuperBoost || Hud.isPowerBoost_gui);
+		Wait(1);
+		Assert.True(Car.currentSpeed < 55);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void CrashAndContinue_AVideoResumesWithABoost_WithoutOneTheGameEnds()
+	{
+		StartClearRace();
+		Crash();
+		Assert.Equal(0, Time.timeScale);
+		Assert.Null(Part<SmoothFollow>("Main Camera").target);
+		Assert.True(Shows("KeepGoing_gui"));
+		Assert.Equal("5", Label("label_Time"));
+		Wait(1);
+		Assert.Equal("4", Label("label_Time"));
+		Tap("WatchVideo");
+		Assert.Equal(1, Count("[ads] rewarded video shown"));
+		Assert.Equal(1, Time.timeScale);
+		Assert.True(Car.isPowerBoost_car && Car.isBoost && !Car.isAccident);
+		Assert.Equal(Car.transform, Part<SmoothFollow>("Main Camera").target);
+
+		Wait(10.5f);
+		Assert.False(Car.isBoost);
+		Do("nofill on");
+		Crash(1);
+		Tap("WatchVideo");
+		Wait(2.3f);
+		Assert.False(Shows("AdMessageNOT"));
+		Wait(0.3f);
+		Assert.True(Shows("AdMessageNOT"));
+		Wait(2.6f);
+		Assert.True(Hud.isgameover && Shows("gameover_gui"));
+		NoExceptions();
+	}
+
+	[Fact]
+	public void PauseAndGameOver_PauseOffersMenuRestartResume_GameOverShowsTheScoreAndOneInterstitial()
+	{
+		StartClearRace();
+		Assert.True(Part<AudioSource>("sound_engine").isPlaying);
+		Do("key escape");
+		Assert.Equal(0, Time.timeScale);
+		Assert.True(Shows("pause_gui") && Shows("menu") && Shows("restart") && Shows("resume"));
+		Assert.False(Part<AudioSource>("sound_engine").isPlaying);
+		Tap("resume");
+		Assert.Equal(1, Time.timeScale);
+		Tap("pause");
+		Assert.True(Hud.ispause);
+		Tap("restart");
+		Assert.Equal(2, Count("[level] 4 gameplay_1way"));
+
+		Tap("Play");
+		for (int i = 0; i < 8; i++) Obj("traffic_" + i).SetActive(false);
+		Crash();
+		Wait(6);
+		Assert.True(Shows("gameover_gui") && Shows("menu") && Shows("restart"));
+		Assert.Equal("Score : " + Car.Player_Score, Label("label_overScore"));
+		Wait(1);
+		Assert.Equal(1, Count("[ads] interstitial shown"));
+		Tap("menu");
+		Assert.Equal("game_menu_scene", Host.LevelName);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void EndlessRoad_EachTrackMovesTheNextPatchAhead_TheFourteenthWraps()
+	{
+		StartClearRace();
+		float length = Scenes.RoadPatchLength;
+		Car.transform.position = new Vector3(0, 0.1f, 13 * length + length / 2 - 3);
+		Wait(1);
+		Assert.Equal(14 * length, Obj("RoadPatch01").transform.position.z);
+		Car.transform.position = new Vector3(0, 0.1f, 14 * length + length / 2 - 3);
+		Wait(1);
+		Assert.Equal(15 * length, Obj("RoadPatch02").transform.position.z);
+		Assert.Equal(2 * length, Obj("RoadPatch03").transform.position.z);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void AdComponents_ShowAndHideBanners_Interstitials_Videos_RewardedVideos_AndTheTestSuite()
+	{
+		StartRace();
+		foreach (string ads in new[] { "heyzap_meditationMenu", "heyzap_meditationNormal" })
+			Do($"send {ads} ShowBanner", $"send {ads} HideBanner", $"send {ads} ShowInter", $"send {ads} ShowVideo", $"send {ads} TestSuit");
+		Assert.Equal(2, Count("[ads] banner shown at top"));
+		Assert.Equal(2, Count("[ads] banner hidden"));
+		Assert.Equal(2, Count("[ads] interstitial shown"));
+		Assert.Equal(2, Count("[ads] video shown"));
+		Assert.Equal(2, Count("[ads] mediation test suite shown"));
+
+		Do("send heyzap_meditationNormal IncentiveADS");
+		Assert.Equal(1, Count("[ads] rewarded video shown"));
+		Assert.False(Car.isPowerBoost_car);
+		Do("send heyzap_meditationMenu IncentiveADS");
+		Assert.Equal(2, Count("[ads] rewarded video shown"));
+		Assert.True(Car.isPowerBoost_car);
+		Do("nofill on", "send heyzap_meditationMenu IncentiveADS", "wait 2.6");
+		Assert.True(Shows("AdMessageNOT"));
+
+		Start(0);
+		Do("send heyzap_meditationMenu1 IncentiveADS", "wait 2.6");
+		Assert.True(Shows("AdMessageNOT"));
+		Do("send heyzap_meditationMenu1 HideBanner");
+		Assert.Equal(3, Count("[ads] banner hidden"));
+		NoExceptions();
+	}
+}
