@@ -18,7 +18,7 @@ public static class Program
   wait SECONDS            let the game run
   send OBJECT MESSAGE [ARG]   an animation event: SendMessage to that object
   anim OBJECT STATE       the object's Animator enters that state (e.g. Base Layer.Action)
-  load SCENE              load a scene by build index or name, as the editor starts one
+  load SCENE              start a scene by build index or name, as the editor does (time at 1)
   screen | prefs | show OBJECT   what the last GUI pass drew | the prefs | an object
   nofill on|off           the ad stand-in has no ads to give, or has them again
   quit";
@@ -68,7 +68,7 @@ public static class Program
 			case "wait": Host.Run(F(1)); return;
 			case "send": Object(w[1]).SendMessage(w[2], w.Length > 3 ? Arg(w[3]) : null); break;
 			case "anim": Object(w[1]).GetComponent<Animator>().state = w[2]; break;
-			case "load": Host.LoadLevel(int.TryParse(w[1], out int index) ? index : Array.FindIndex(Scenes.BuildList, s => s.name == w[1])); return;
+			case "load": Time.timeScale = 1; Host.LoadLevel(int.TryParse(w[1], out int index) ? index : Array.FindIndex(Scenes.BuildList, s => s.name == w[1])); return;
 			case "nofill": Host.NoFill = w[1].ToLowerInvariant() == "on"; Console.WriteLine("ads: " + (Host.NoFill ? "no fill" : "filled")); return;
 			case "screen": foreach (Host.Drawn d in Host.Screen) Console.WriteLine("  " + d); return;
 			case "prefs": foreach (var p in Host.Prefs) Console.WriteLine($"  {p.Key} = {Convert.ToString(p.Value, CultureInfo.InvariantCulture)}"); return;
