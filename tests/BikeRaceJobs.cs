@@ -63,7 +63,6 @@ public class BikeRaceJobs : Play
 		Tap("menu_btn");
 		Wait(1.5f);
 		Assert.Equal("game_menu_scene", Host.LevelName);
-		NoExceptions();
 	}
 
 	[Fact]
@@ -106,7 +105,6 @@ public class BikeRaceJobs : Play
 		Assert.Equal(0, Bike.sS);
 		Assert.Equal(0, Bike.nS);
 		Assert.False(Bike.en_sS || Bike.en_nS);
-		NoExceptions();
 	}
 
 	[Fact]
@@ -131,7 +129,6 @@ public class BikeRaceJobs : Play
 		Wait(1.1f);
 		Assert.True(right == null);
 		Assert.Equal(1, Pref("Cash"));
-		NoExceptions();
 	}
 
 	[Fact]
@@ -151,7 +148,6 @@ public class BikeRaceJobs : Play
 		Assert.Equal(1, Count("[unityads] game-over ad shown"));
 		Wait(10);
 		Assert.Equal(1, Time.timeScale);
-		NoExceptions();
 	}
 
 	[Fact]
@@ -175,7 +171,6 @@ public class BikeRaceJobs : Play
 		Assert.Equal(0, look.x, 0.01f);
 		Assert.Equal(0, look.z, 0.01f);
 		Assert.Equal(System.Math.Atan2(3, 10) * 180 / System.Math.PI, look.y, 0.1f);
-		NoExceptions();
 	}
 
 	[Fact]

@@ -42,7 +42,6 @@ public class CarGameJobs : RacePlay
 		Do("key escape");
 		Tap("yes");
 		Assert.True(Host.QuitRequested);
-		NoExceptions();
 	}
 
 	[Fact]
@@ -69,7 +68,6 @@ public class CarGameJobs : RacePlay
 		Assert.Equal(650, Pref("coin_count"));
 		Wait(2.6f);
 		Assert.False(Shows("AdMessage"));
-		NoExceptions();
 	}
 
 	[Fact]
@@ -107,7 +105,6 @@ public class CarGameJobs : RacePlay
 		Start(1);
 		Tap("Back");
 		Assert.Equal("game_menu_scene", Host.LevelName);
-		NoExceptions();
 	}
 
 	[Fact]
@@ -145,7 +142,6 @@ public class CarGameJobs : RacePlay
 		Assert.Equal(50, Pref("coin_count"));
 		Assert.True(Hud.isSuperShield && Hud.isHeadStart);
 		Assert.False(Shows("PowerUps_gui"));
-		NoExceptions();
 	}
 
 	[Fact]
@@ -170,7 +166,6 @@ public class CarGameJobs : RacePlay
 		Assert.InRange(Car.transform.position.x, -8.5f, -8);
 		Do("hold right 2");
 		Assert.InRange(Car.transform.position.x, 8, 8.5f);
-		NoExceptions();
 	}
 }
 
@@ -200,7 +195,6 @@ public class CarGameJobs2 : RacePlay
 		Wait(1);
 		Assert.True(hit.transform.position.y > 5);
 		Assert.Equal(1, Hud.cars_destroyed);
-		NoExceptions();
 	}
 
 	[Fact]
@@ -220,7 +214,6 @@ public class CarGameJobs2 : RacePlay
 		Until(() => Car.Boost_count == 1, 5);
 		Assert.False(Car.isBoost);
 		Host.Hold("up", false);
-		NoExceptions();
 	}
 }
 
@@ -244,7 +237,6 @@ public class CarGameJobs3 : RacePlay
 		Assert.False(Hud.isSuperBoost || Hud.isPowerBoost_gui);
 		Wait(1);
 		Assert.True(Car.currentSpeed < 55);
-		NoExceptions();
 	}
 
 	[Fact]
@@ -275,7 +267,6 @@ public class CarGameJobs3 : RacePlay
 		Assert.True(Shows("AdMessageNOT"));
 		Wait(2.6f);
 		Assert.True(Hud.isgameover && Shows("gameover_gui"));
-		NoExceptions();
 	}
 
 	[Fact]
@@ -304,7 +295,6 @@ public class CarGameJobs3 : RacePlay
 		Assert.Equal(1, Count("[ads] interstitial shown"));
 		Tap("menu");
 		Assert.Equal("game_menu_scene", Host.LevelName);
-		NoExceptions();
 	}
 
 	[Fact]
@@ -319,7 +309,6 @@ public class CarGameJobs3 : RacePlay
 		Wait(1);
 		Assert.Equal(15 * length, Obj("RoadPatch02").transform.position.z);
 		Assert.Equal(2 * length, Obj("RoadPatch03").transform.position.z);
-		NoExceptions();
 	}
 
 	[Fact]
@@ -348,6 +337,5 @@ public class CarGameJobs3 : RacePlay
 		Assert.True(Shows("AdMessageNOT"));
 		Do("send heyzap_meditationMenu1 HideBanner");
 		Assert.Equal(3, Count("[ads] banner hidden"));
-		NoExceptions();
 	}
 }

@@ -6,7 +6,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>Starts each test as the example starts the game, and plays it as a player would.</summary>
-public abstract class Play
+public abstract class Play : IDisposable
 {
 	protected Play()
 	{
@@ -54,5 +54,6 @@ public abstract class Play
 		}
 	}
 
-	protected static void NoExceptions() => Assert.DoesNotContain(Host.Log, l => l.StartsWith("[exception]"));
+	/// <summary>No job's path may throw or send a message that nothing receives.</summary>
+	public void Dispose() => Assert.DoesNotContain(Host.Log, l => l.StartsWith("[exception]") || l.StartsWith("[error]"));
 }
