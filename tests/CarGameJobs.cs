@@ -110,20 +110,15 @@ public class CarGameJobs : RacePlay
 	[Fact]
 	public void ModeSelection_SavesTheModeAndOpensItsRace_BackAndEscapeLeave()
 	{
-		Start(3);
-		Tap("one_way");
-		Assert.Equal(1, Pref("Select_mode"));
-		Assert.Equal("gameplay_1way", Host.LevelName);
-		Start(3);
-		Tap("two_way");
-		Assert.Equal(2, Pref("Select_mode"));
-		Assert.Equal("gameplay_2way", Host.LevelName);
-		Start(3);
-		Tap("Back");
-		Assert.Equal("game_carSelection", Host.LevelName);
-		Start(3);
-		Do("key escape");
-		Assert.Equal("game_menu_scene", Host.LevelName);
+		foreach (var (command, mode, level) in new[] { ("one_way", 1, "gameplay_1way"), ("two_way", 2, "gameplay_2way"),
+			("Back", 0, "game_carSelection"), ("key escape", 0, "game_menu_scene") })
+		{
+			PlayerPrefs.DeleteAll();
+			Start(3);
+			if (command.StartsWith("key")) Do(command); else Tap(command);
+			Assert.Equal(mode, Pref("Select_mode"));
+			Assert.Equal(level, Host.LevelName);
+		}
 	}
 
 	[Fact]
