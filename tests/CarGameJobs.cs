@@ -161,6 +161,12 @@ public class CarGameJobs : RacePlay
 		Assert.InRange(Car.transform.position.x, -8.5f, -8);
 		Do("hold right 2");
 		Assert.InRange(Car.transform.position.x, 8, 8.5f);
+		int speed = Car.currentSpeed;
+		Do("touch 1200 730 1");
+		Assert.True(Car.currentSpeed > speed + 4);
+		speed = Car.currentSpeed;
+		Do("touch 60 730 0.3");
+		Assert.True(Car.currentSpeed < speed - 4);
 	}
 }
 

@@ -111,8 +111,6 @@ namespace UnityEngine
 		public static GameObject Find(string name) => Host.objects.Find(o => o.Alive && !o.isPrefab && o.activeInHierarchy && o.name == name);
 		public static GameObject FindWithTag(string tag) => Host.objects.Find(o => o.Alive && !o.isPrefab && o.activeInHierarchy && o.tag == tag);
 		public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
-
-		internal override bool Alive => !destroyed;
 	}
 
 	public class Component : Object
