@@ -158,7 +158,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum KeyCode { None = 0, Escape = 27 }
+	public enum KeyCode { Escape = 27 }
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
@@ -185,8 +185,7 @@ namespace UnityEngine
 		public static bool GetKey(string name) => keysHeld.Contains(name);
 		public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
 
-		/// <summary>"Horizontal" from the left/right keys, "Vertical" from down/up, each -1, 0 or 1.</summary>
-		public static float GetAxis(string axisName) => axisName == "Horizontal" ? Axis("left", "right") : axisName == "Vertical" ? Axis("down", "up") : 0;
-		static float Axis(string negative, string positive) => (GetKey(positive) ? 1 : 0) - (GetKey(negative) ? 1 : 0);
+		/// <summary>"Horizontal" from the left and right keys: -1, 0 or 1.</summary>
+		public static float GetAxis(string axisName) => axisName == "Horizontal" ? (GetKey("right") ? 1 : 0) - (GetKey("left") ? 1 : 0) : 0;
 	}
 }
