@@ -33,8 +33,8 @@ namespace UnityEngine
 		public static void Destroy(Object obj, float t = 0)
 		{
 			if (obj is null || !obj.Alive) return;
+			if (obj.destroyAt == float.MaxValue) Host.pendingDestroy.Add(obj);
 			obj.destroyAt = Math.Min(obj.destroyAt, Time.time + t);
-			Host.pendingDestroy.Add(obj);
 		}
 
 		/// <summary>A live, active copy of a prefab or object, named "Name(Clone)".</summary>
