@@ -30,6 +30,7 @@ public static class Program
 	{
 		Host.Reset();
 		Host.SetBuildList(Scenes.BuildList);
+		Scenes.Phone = args.Contains("phone");
 		Host.Output += Print;
 		Console.WriteLine("Type help for the commands.");
 		Host.LoadLevel(0);

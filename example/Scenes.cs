@@ -7,6 +7,8 @@ using UnityEngine;
 public static class Scenes
 {
 	public const float RoadPatchLength = 400;
+	/// <summary>The phone build: the race cars steer by tilt (isPC off) instead of by keys.</summary>
+	public static bool Phone;
 
 	public static readonly (string name, Action build)[] BuildList =
 	{
@@ -101,6 +103,7 @@ public static class Scenes
 		menuGUI_Control menu = Add<menuGUI_Control>(gui);
 		SetCars(menu, cars);
 		menu.cam = camera;
+		menu.isEarnCoin = true;
 		Add<AdMobStandIn>(Obj("Inter", tag: "Inter"));
 		Add<AdMobStandIn>(Obj("Banner", tag: "Banner"));
 		Add<heyzap_meditationMenu1>(Obj("heyzap_meditationMenu1", tag: "UrewardMenu")).GUIReward = gui;
@@ -145,7 +148,7 @@ public static class Scenes
 			car.AddComponent<Rigidbody>();
 			Box(car, new Vector3(2, 1.5f, 4), new Vector3(0, 0.75f, 0));
 			Car_Control control = Add<Car_Control>(car);
-			control.isPC = true;
+			control.isPC = !Phone;
 			control.Vehicle = Obj("Vehicle", default, car.transform).transform;
 			control.Wheels = Obj("Wheels", default, car.transform).transform;
 			control.Wheel_transform = Wheels(control.Wheels);
@@ -195,7 +198,7 @@ public static class Scenes
 	{
 		GameObject pack = Obj("Coin_pack" + n);
 		pack.AddComponent<Rigidbody>();
-		Add<coin_pack_fwdSpeed>(pack);
+		Add<coin_pack_fwdSpeed>(pack).minSpeed = 10;
 		for (int i = 0; i < 5; i++)
 			Box(Obj(i < 4 ? "coin" : "coin_special", new Vector3(0, 0.5f, 3 * i), pack.transform, i < 4 ? "coin_Normal" : "coin_Special"), Vector3.one, default, true);
 		return Host.Prefab(pack);
@@ -205,7 +208,7 @@ public static class Scenes
 	{
 		GameObject pickup = Obj(tag, tag: tag);
 		pickup.AddComponent<Rigidbody>();
-		Add<coin_pack_fwdSpeed>(pickup);
+		Add<coin_pack_fwdSpeed>(pickup).minSpeed = 10;
 		Box(pickup, new Vector3(1.5f, 1.5f, 1.5f), new Vector3(0, 0.75f, 0), true);
 		return Host.Prefab(pickup);
 	}

@@ -223,6 +223,11 @@ public virtual void Update(){
 
 
 	if(game_over == true){
+		// After a crash the rear wheel brakes hard and spin is zeroed so the bike stops in place
+		// while the ragdoll flies.
+		wheel_back.brakeTorque = 4000;
+		wheel_front.motorTorque = 0;
+		rigidbody.angularVelocity = Vector3.zero;
 		maincam.distance_set = 3;
 		maincam.cam_depth = 60;
 		blu.blurSize = 0;
@@ -359,13 +364,7 @@ public virtual void Update(){
 				rigidbody.MovePosition (movedt);
 				
 
-	}else{
-		// After a crash the rear wheel brakes hard and spin is zeroed so the bike stops in place
-		// while the ragdoll flies.
-		wheel_back.brakeTorque = 4000;
-		wheel_front.motorTorque = 0;
-		rigidbody.angularVelocity = Vector3.zero;
-		}
+	}
 	}
 }
 

@@ -122,10 +122,10 @@ public class GameControl : MonoBehaviour
                 gameObject.SendMessage("ShowUniAds");
                 gameObject.SendMessage("ShowBanner");
             }
+            // The sign-in offer with the best distance, shown while riding until yes or no is pressed.
+            if (play_signin)
+                LeaderBoard_PopUp();
         }
-        // The sign-in offer with the best distance, shown until yes or no is pressed.
-        if (play_signin)
-            LeaderBoard_PopUp();
 
         // If the the game is paused, gives teh pause GUI.
         if (pause_)

@@ -278,8 +278,8 @@ public class gameplayGUI : MonoBehaviour {
 
 		if(ispause == true)
 		{
-            // This is set on every OnGUI pass while paused. StopSound only stops the engine if it
-            // is playing, so repeated requests are harmless.
+            // This is set on every OnGUI pass while paused; Resume clears it again on its own pass,
+            // as Update runs PlaySound before StopSound.
             stop_Engine = true;
 			GUI.DrawTexture(new Rect(0,221,1280,359),pause_gui);
 
@@ -298,6 +298,7 @@ public class gameplayGUI : MonoBehaviour {
 				Time.timeScale = 1;
 				ispause = false;
                 play_Engine = true;
+                stop_Engine = false;
             }
 		}
 
@@ -452,14 +453,15 @@ public class gameplayGUI : MonoBehaviour {
     }
 
     /// <summary>
-    /// When the rewarded video finishes, this restores normal time and requests the boost and ready
-    /// sounds for the restart.
+    /// When the rewarded video finishes, this restores normal time and requests the boost, ready
+    /// and engine sounds for the restart.
     /// </summary>
     public void VideoAdd()
     {
         isRestart_Boost = true;
         play_Boost_ON = true;
         play_ReadyToGo = true;
+        play_Engine = true;
         Time.timeScale = 1;
         print("video finished");
     }

@@ -51,7 +51,6 @@ public class BikeRaceJobs : Play
 		Tap("retry_btn");
 		Wait(0.6f);
 		Assert.Equal(2, Count("[level] 2 game_bikeRace"));
-		Tap("no_btn");
 
 		Wait(2);
 		Do("send bike_1 GetHitLeft");
@@ -63,6 +62,7 @@ public class BikeRaceJobs : Play
 		Tap("menu_btn");
 		Wait(1.5f);
 		Assert.Equal("game_menu_scene", Host.LevelName);
+		Assert.Equal(1, Count("[signin] sign-in requested"));
 	}
 
 	[Fact]
@@ -146,8 +146,10 @@ public class BikeRaceJobs : Play
 		Wait(0.1f);
 		Assert.True(Shows("gameover_bg"));
 		Assert.Equal(1, Count("[unityads] game-over ad shown"));
+		string distance = Label("textStyle");
 		Wait(10);
 		Assert.Equal(1, Time.timeScale);
+		Assert.Equal(distance, Label("textStyle"));
 	}
 
 	[Fact]

@@ -60,7 +60,13 @@ public class CarGameJobs : RacePlay
 		Assert.Equal(50, Pref("coin_count"));
 
 		Do("nofill off");
-		for (int i = 0; i < 3; i++) Tap("earn_coins");
+		Tap("earn_coins");
+		Tap("PlayBtn");
+		Wait(0.1f);
+		Tap("Back");
+		Wait(0.1f);
+		Assert.True(Shows("earn_coins"));
+		for (int i = 0; i < 2; i++) Tap("earn_coins");
 		Assert.Equal(650, Pref("coin_count"));
 		Assert.False(Shows("earn_coins"));
 		Tap("Hoverearn_coins");
@@ -167,6 +173,11 @@ public class CarGameJobs : RacePlay
 		speed = Car.currentSpeed;
 		Do("touch 60 730 0.3");
 		Assert.True(Car.currentSpeed < speed - 4);
+
+		Scenes.Phone = true;
+		StartClearRace();
+		Do("tilt -1", "wait 1");
+		Assert.InRange(Car.transform.position.x, -8.5f, -8);
 	}
 }
 
@@ -206,6 +217,8 @@ public class CarGameJobs2 : RacePlay
 		Until(() => Clone("Coin_pack") != null, 20);
 		GameObject pack = Clone("Coin_pack");
 		Assert.Equal(Car.transform.position.z + 100, pack.transform.position.z, 2f);
+		Wait(0.1f);
+		Assert.Equal(new Vector3(0, 0, 10), pack.GetComponent<Rigidbody>().velocity);
 		SteerTo(pack.transform.position.x);
 		Until(() => Pref("coin_count") == 9, 5);
 		Until(() => Clone("Boost") != null, 15);
@@ -255,6 +268,7 @@ public class CarGameJobs3 : RacePlay
 		Assert.Equal(1, Count("[ads] rewarded video shown"));
 		Assert.Equal(1, Time.timeScale);
 		Assert.True(Car.isPowerBoost_car && Car.isBoost && !Car.isAccident);
+		Assert.True(Part<AudioSource>("sound_engine").isPlaying);
 		Assert.Equal(Car.transform, Part<SmoothFollow>("Main Camera").target);
 
 		Wait(10.5f);
@@ -281,6 +295,7 @@ public class CarGameJobs3 : RacePlay
 		Assert.False(Part<AudioSource>("sound_engine").isPlaying);
 		Tap("resume");
 		Assert.Equal(1, Time.timeScale);
+		Assert.True(Part<AudioSource>("sound_engine").isPlaying);
 		Tap("pause");
 		Assert.True(Hud.ispause);
 		Tap("restart");

@@ -13,6 +13,7 @@ public abstract class Play : IDisposable
 		Host.Reset();
 		Host.SetBuildList(Scenes.BuildList);
 		menuGUI_Control.isEarnCount = 0;
+		Scenes.Phone = false;
 	}
 
 	/// <summary>Loads a scene of the build list and runs it long enough to draw its screen.</summary>

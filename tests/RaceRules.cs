@@ -82,6 +82,7 @@ public class RaceRules : RacePlay
 	public void TwoBoltsGiveABoost_AndAShieldPickupGivesAShield()
 	{
 		StartClearRace();
+		Host.Hold("up", true);
 		coin_pack_instantiation bonus = Part<coin_pack_instantiation>("gameplaygui");
 		Vector3 p = Car.transform.position;
 		Object.Instantiate(bonus.Boost, new Vector3(p.x, 0.5f, p.z + 15), Quaternion.identity);
@@ -96,6 +97,7 @@ public class RaceRules : RacePlay
 		Object.Instantiate(bonus.Shield, new Vector3(p.x, 0.5f, p.z + 30), Quaternion.identity);
 		Until(() => Car.isShield, 5);
 		Assert.True(Car.isPowerShield_car);
+		Host.Hold("up", false);
 	}
 
 	/// <summary>A traffic car's back over the car's front, bodies apart, for one frame.</summary>
