@@ -126,7 +126,6 @@ public class GameControl : MonoBehaviour
             if (play_signin)
                 LeaderBoard_PopUp();
         }
-
         // If the the game is paused, gives teh pause GUI.
         if (pause_)
             PausePopUp();
