@@ -562,8 +562,7 @@ public  virtual void GetHitLeft(){
 	}
 }
 /// <summary>
-/// This path sets neither the gameOver pref nor sends GameOver, and uses continuous force instead of an
-/// impulse.
+/// Unlike GetHit, this path uses continuous force instead of an impulse.
 /// </summary>
 public   virtual 	void  OnCollisionEnter(Collision ob){
 
@@ -575,6 +574,8 @@ public   virtual 	void  OnCollisionEnter(Collision ob){
 		audio.clip = crash_clip;
 		audio.Play();
 		}
+		PlayerPrefs.SetInt("gameOver",1);
+		gameOver.SendMessage("GameOver");
 		game_over = true;
 		cur_body_hide.active = false;
 		rg_doll.active = true;
@@ -585,6 +586,7 @@ public   virtual 	void  OnCollisionEnter(Collision ob){
 		rg_doll_rigid.rigidbody.AddForce(new Vector3(0,0,80)*speed_cur,ForceMode.Force);
 		gameObject.rigidbody.AddForce(new Vector3(0,0,80)*speed_cur,ForceMode.Force);
 		Time.timeScale = 0.4f;
+		StartCoroutine(SetGameOver());
 		anim.SetBool("crash",true);
 		}
 	}
@@ -603,7 +605,7 @@ if(ob.gameObject.tag.Equals("Hurdle") && game_over == false){
 	}
 /// <summary>
 /// Tracks a single finger over the boost zone; Fire_Btn stays true while that finger is held and
-/// clears when it ends or is cancelled.
+/// boost uses remain (en_nS), and clears when it ends or is cancelled.
 /// </summary>
 public virtual  void  FireButoon(){
 foreach(Touch  touch  in  Input.touches){
@@ -643,7 +645,7 @@ touchPos = new Vector2();
 			lastFingerId = -1;
 			
 			}else{
-			Fire_Btn = true;
+			Fire_Btn = en_nS;
 			}
 
 		}
@@ -698,7 +700,7 @@ foreach (Touch touch in Input.touches) {
 				StuntlastFingerId = -1;
 			
 			}else{
-				Stunt_Btn = true;
+				Stunt_Btn = en_sS;
 			}
 
 		}	
@@ -715,6 +717,7 @@ public virtual void  En_Left_True(){
 }
 public virtual void  En_Right_True(){
 	en_right = true;
+	en_kickSound = true;
 }
 public  virtual 	void  En_Left_False(){
 	en_left = false;

@@ -759,7 +759,7 @@ public class Car_Control : UnityEngine.MonoBehaviour
 			gui_script.play_Coin = true;
 			isPickup_coin = true;
 		}
-		if (isPickup_coin)
+		if (isPickup_coin && other.gameObject.tag.StartsWith("coin_"))
 		{
 			FX_pickup_coin.SetActive(true);
 			other.gameObject.SetActive(false);

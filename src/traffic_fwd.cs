@@ -134,9 +134,9 @@ public class traffic_fwd : MonoBehaviour {
 				
 					
 				if (hit.collider.tag =="back"){
-						if (!isGet){
+						if (!isGet || F_car_script.transform != hit.collider.gameObject.transform.parent){
 							// Assumes the "back" collider is a child of a traffic car; the script
-							// is cached until the ray stops hitting a "back" collider.
+							// is cached while the ray keeps hitting that car's "back" collider.
 							F_car_script=(traffic_fwd)hit.collider.gameObject.transform.parent.gameObject.GetComponent(typeof(traffic_fwd));
 							isGet=true;
 						}
@@ -158,7 +158,7 @@ public class traffic_fwd : MonoBehaviour {
 					
 					
 				if (hit.collider.tag =="back"){
-						if (!isGet){
+						if (!isGet || F_car_script.transform != hit.collider.gameObject.transform.parent){
 							F_car_script=(traffic_fwd)hit.collider.gameObject.transform.parent.gameObject.GetComponent(typeof(traffic_fwd));
 							isGet=true;
 						}
@@ -436,9 +436,11 @@ public class traffic_fwd : MonoBehaviour {
 				
 
 		
-		// A new coroutine starts on every frame isFly is set, so several can be pending; each
-		// clears isFly after 2 seconds.
-		StartCoroutine(timeg ());
+		// isok lets one coroutine run at a time; it clears isFly 2 seconds after the fly-off starts.
+		if (!isok){
+			isok=true;
+			StartCoroutine(timeg ());
+		}
 		}
 		
 		
@@ -458,6 +460,7 @@ public class traffic_fwd : MonoBehaviour {
 			yield return new WaitForSeconds (2);
 			
 			isFly=false;
+			isok=false;
 			FX_side_collision.SetActive(false);
 			
 			        euler=new Vector3(0,0,0);
@@ -667,10 +670,10 @@ public class traffic_fwd : MonoBehaviour {
 				// Lanes 4 and 5 face the other way, so the probes in Update swap front and back.
 				isRotation=true;
 				int tempFloat = 180;
-						Quaternion tempVect3 = this.transform.rotation;
+						Vector3 tempVect3 = this.transform.eulerAngles;
 						float _var = tempFloat;
 						tempVect3.y = _var;
-						this.transform.rotation = tempVect3;
+						this.transform.eulerAngles = tempVect3;
 							
 				float tempFloat_ = 	this.position4.transform.position.x;
 						Vector3 tempVect3_ = this.transform.position;
@@ -682,10 +685,10 @@ public class traffic_fwd : MonoBehaviour {
 				if (X_axis_position==5){
 				isRotation=true;
 				int tempFloat = 180;
-						Quaternion tempVect3 = this.transform.rotation;
+						Vector3 tempVect3 = this.transform.eulerAngles;
 						float _var = tempFloat;
 						tempVect3.y = _var;
-						this.transform.rotation = tempVect3;
+						this.transform.eulerAngles = tempVect3;
 							
 				float tempFloat_ = 	this.position5.transform.position.x;
 						Vector3 tempVect3_ = this.transform.position;

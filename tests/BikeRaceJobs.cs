@@ -105,6 +105,8 @@ public class BikeRaceJobs : Play
 		Assert.Equal(0, Bike.sS);
 		Assert.Equal(0, Bike.nS);
 		Assert.False(Bike.en_sS || Bike.en_nS);
+		Hold(100, 700, 1, () => Assert.Equal(Bike.norm_speed, Bike.speed_));
+		Hold(100, 480, 0.5f, () => Assert.Equal(0, anim.GetInteger("special")));
 	}
 
 	[Fact]
@@ -150,6 +152,17 @@ public class BikeRaceJobs : Play
 		Wait(10);
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal(distance, Label("textStyle"));
+
+		Start(2);
+		Wait(1);
+		GameObject side = new GameObject("side") { tag = "SideHurdle" };
+		side.transform.position = Obj("bike_0").transform.position + new Vector3(0, 0, 20);
+		side.AddComponent<BoxCollider>().size = new Vector3(4, 4, 1);
+		Until(() => Bike.game_over, 5);
+		Assert.True(Race.gameOver);
+		Assert.Equal(1, Pref("gameOver"));
+		Wait(10.1f);
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]

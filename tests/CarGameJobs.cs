@@ -213,6 +213,16 @@ public class CarGameJobs2 : RacePlay
 	public void Pickups_SpawnAheadAtSpeed_AndCoinsAddOneOrFive()
 	{
 		StartClearRace();
+		Vector3 p = Car.transform.position;
+		GameObject first = (GameObject)Object.Instantiate(Hud.GetComponent<coin_pack_instantiation>().Coin_pack, new Vector3(p.x, 0, p.z + 2), Quaternion.identity);
+		Host.Step();
+		traffic_fwd bumped = Ahead(0, 4.5f);
+		GameObject back = Host.Objects.First(o => o.tag == "back" && o.transform.parent == bumped.transform);
+		Host.Step();
+		Assert.True(back.active);
+		Object.Destroy(first);
+		bumped.gameObject.SetActive(false);
+		Host.Step();
 		Host.Hold("up", true);
 		Until(() => Clone("Coin_pack") != null, 20);
 		GameObject pack = Clone("Coin_pack");
@@ -220,7 +230,7 @@ public class CarGameJobs2 : RacePlay
 		Wait(0.1f);
 		Assert.Equal(new Vector3(0, 0, 10), pack.GetComponent<Rigidbody>().velocity);
 		SteerTo(pack.transform.position.x);
-		Until(() => Pref("coin_count") == 9, 5);
+		Until(() => Pref("coin_count") == 10, 5);
 		Until(() => Clone("Boost") != null, 15);
 		GameObject bolt = Clone("Boost");
 		Assert.Equal(Car.transform.position.z + 150, bolt.transform.position.z, 2f);

@@ -168,6 +168,14 @@ public class RaceRules : RacePlay
 		Wait(10 / 60f);
 		Assert.Equal(16, ahead.minSpeed, 0.05f);
 		Assert.Equal(10, behind.minSpeed);
+		ahead.transform.position = ahead.transform.position + new Vector3(0, 0, 100);
+		Host.Step();
+		traffic_fwd next = Ahead(4);
+		next.transform.position = behind.transform.position + new Vector3(0, 0, 15);
+		next.minSpeed = 5;
+		Host.Step();
+		Assert.Equal(5, behind.minSpeed);
+		Assert.Equal(10, next.minSpeed);
 
 		traffic_fwd left = Ahead(2, -29), recycled = Ahead(3, -31);
 		Host.Step();
