@@ -101,8 +101,9 @@ public class BikeRaceJobs : Play
 			Assert.Equal(3, anim.GetInteger("special"));
 		});
 		Assert.Equal(1, Bike.sS);
-		Do("click 100 480", "click 100 700");
+		Do("click 100 480");
 		Assert.Equal(0, Bike.sS);
+		Hold(100, 700, 1, () => Assert.Equal(Bike.max_speed, Bike.speed_));
 		Assert.Equal(0, Bike.nS);
 		Assert.False(Bike.en_sS || Bike.en_nS);
 		Hold(100, 700, 1, () => Assert.Equal(Bike.norm_speed, Bike.speed_));

@@ -92,11 +92,12 @@ namespace UnityEngine
 		public static void Hold(string key, bool down) { if (down) Input.keysHeld.Add(key); else Input.keysHeld.Remove(key); }
 		public static void Tilt(float x) => Input.acceleration = new Vector3(x, 0, 0);
 
-		/// <summary>A finger at a screen point (y from the top); it begins with a click on that point.</summary>
+		/// <summary>A finger at a screen point (y from the top); it begins a mouse press there, and a button answers when it ends there.</summary>
 		public static void Finger(float x, float y, TouchPhase phase)
 		{
-			if (phase == TouchPhase.Began) Click(x, y);
-			else if (phase != TouchPhase.Ended && phase != TouchPhase.Canceled) held = new Vector2(x, y);
+			if (phase == TouchPhase.Ended) click = new Vector2(x, y);
+			else if (phase != TouchPhase.Canceled) held = new Vector2(x, y);
+			if (phase == TouchPhase.Began) Input.mouseDown = true;
 			Input.currentTouches = new[] { new Touch { position = new Vector2(x, UnityEngine.Screen.height - y), fingerId = 0, phase = phase } };
 		}
 

@@ -141,7 +141,7 @@ namespace UnityEngine
 		public static void Label(Rect position, string text, GUIStyle style) => Draw("label", position, text, style);
 		public static void DrawTexture(Rect position, Texture image) => Draw("texture", position, image?.name ?? "(none)", null);
 
-		/// <summary>True on the frame of a click inside it; the first such button uses the click up.</summary>
+		/// <summary>True on the frame of a click, or of a touch's end, inside it; the first such button uses it up.</summary>
 		public static bool Button(Rect position, string text, GUIStyle style)
 		{
 			Draw("button", position, text, style);
