@@ -167,7 +167,7 @@ en_sS = true;
 		velocity.z = SS ;
 		rigidbody.velocity = velocity;
 
-		anim = (Animator)gameObject.GetComponent(typeof(Animator));
+		anim = GetComponent<Animator>();
 		if(PlayerPrefs.GetInt("Sound_state",0)==0)
 		StartCoroutine(BikeEngine());
 		start_ = true;

@@ -199,8 +199,8 @@ public class Car_Control : UnityEngine.MonoBehaviour
 
 	public virtual void Start()
 	{
-		gui_script = (gameplayGUI)UnityEngine.GameObject.FindWithTag("gameplaygui").GetComponent(typeof(gameplayGUI));
-		Coin_Script = (coin_pack_instantiation)UnityEngine.GameObject.FindWithTag("gameplaygui").GetComponent(typeof(coin_pack_instantiation));
+		gui_script = UnityEngine.GameObject.FindWithTag("gameplaygui").GetComponent<gameplayGUI>();
+		Coin_Script = UnityEngine.GameObject.FindWithTag("gameplaygui").GetComponent<coin_pack_instantiation>();
 		rb = GetComponent<UnityEngine.Rigidbody>();
 		TopSpeed();
 	}
@@ -900,7 +900,7 @@ public class Car_Control : UnityEngine.MonoBehaviour
 		if (!gui_script.isPowerShield_gui && !isPowerShield_car && !gui_script.isPowerBoost_gui && !isPowerBoost_car && col.gameObject.tag == "Car")
 		{
 			UnityEngine.MonoBehaviour.print("car");
-			traffic_script = (traffic_fwd)col.gameObject.GetComponent(typeof(traffic_fwd));
+			traffic_script = col.gameObject.GetComponent<traffic_fwd>();
 			traffic_script.minSpeed = 0f;
 			if (currentSpeed < 40)
 			{

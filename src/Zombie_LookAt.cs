@@ -8,7 +8,7 @@ public class Zombie_LookAt : MonoBehaviour
 	public virtual void Start (){
 	
 		// Depends on an object named "LeftHandZombie" existing when Start runs.
-		look=(Transform)GameObject.Find("LeftHandZombie").GetComponent(typeof(Transform));
+		look=GameObject.Find("LeftHandZombie").transform;
 	}
 	
 
@@ -16,16 +16,12 @@ public class Zombie_LookAt : MonoBehaviour
 	{
 		// Only yaw is kept after LookAt, so the object turns toward the target without tilting.
 		transform.LookAt(look);
-		int tempFloat = 0;
 						Vector3 tempVect3 = this.transform.eulerAngles;
-						float _var = tempFloat;
-						tempVect3.x = _var;
+						tempVect3.x = 0;
 						this.transform.eulerAngles = tempVect3;
 						
-		var tempFloat_ = 0;
 						Vector3 tempVect3_ = this.transform.eulerAngles;
-						float _var_ = tempFloat_;
-						tempVect3_.z = _var_;
+						tempVect3_.z = 0;
 						this.transform.eulerAngles = tempVect3_;
 		
 	}

@@ -59,8 +59,8 @@ public class coin_pack_instantiation : MonoBehaviour {
 			// every frame until an object is found.
 			if (findPlayer_interval > 7){
 				if(GameObject.FindWithTag("player_car")!=null){
-					Player_car 		= (Transform)GameObject.FindWithTag("player_car").GetComponent(typeof (Transform));
-					Player_car_script = (Car_Control)GameObject.FindWithTag("player_car").GetComponent(typeof (Car_Control));							
+					Player_car 		= GameObject.FindWithTag("player_car").transform;
+					Player_car_script = GameObject.FindWithTag("player_car").GetComponent<Car_Control>();							
 					find_PlayerCar  = true;
 				}				
 			}			
@@ -131,18 +131,18 @@ public class coin_pack_instantiation : MonoBehaviour {
 			if(Boost_gen_interval >20 && !isStop_bonus){
 				// Boosts and shields appear 150 units ahead of the car; coin packs use the
 				// `distance` field.
-				Boost_clone = (GameObject)Instantiate(Boost, new Vector3(Boost_position,y,Player_car.transform.position.z+150),Quaternion.identity);				
+				Boost_clone = Instantiate(Boost, new Vector3(Boost_position,y,Player_car.transform.position.z+150),Quaternion.identity);				
 				Boost_gen_interval =0;
 			}	
 			//Shield
 			if(Shield_gen_interval >50 && !isStop_bonus){
-				Shield_clone = (GameObject)Instantiate(Shield, new Vector3(Shield_position,y,Player_car.transform.position.z+150),Quaternion.identity);				
+				Shield_clone = Instantiate(Shield, new Vector3(Shield_position,y,Player_car.transform.position.z+150),Quaternion.identity);				
 				Shield_gen_interval =0;
 			}
 			
 			//COIN PACK
 			if(Coin_pack_gen_interval >10){		
-				Coin_pack_clone = (GameObject)Instantiate(Coin_pack, new Vector3(coin_position,y,Player_car.transform.position.z+distance),Quaternion.identity);
+				Coin_pack_clone = Instantiate(Coin_pack, new Vector3(coin_position,y,Player_car.transform.position.z+distance),Quaternion.identity);
 				Coin_pack_gen_interval =0;
 			}			
 			

@@ -29,7 +29,7 @@ public class environment_spawn : MonoBehaviour {
 	// If nothing carries the tag, Player_car keeps whatever the inspector assigned.
 	if(GameObject.FindWithTag("player_car") != null)
 		{
-		Player_car = (Transform) GameObject.FindWithTag("player_car").GetComponent(typeof(Transform));
+		Player_car = GameObject.FindWithTag("player_car").transform;
 		}
 		
        

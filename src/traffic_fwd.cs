@@ -62,9 +62,9 @@ public class traffic_fwd : MonoBehaviour {
 		// Only the Transform lookup is guarded; the Car_Control and gameplayGUI lookups still
 		// assume both tagged objects exist.
 		if (GameObject.FindWithTag("player_car")!=null)
-		Player_car=(Transform)GameObject.FindWithTag("player_car").GetComponent(typeof(Transform));
-		Player_car_Script=(Car_Control)GameObject.FindWithTag("player_car").GetComponent(typeof(Car_Control));
-		gui_script=(gameplayGUI)GameObject.FindWithTag("gameplaygui").GetComponent(typeof(gameplayGUI));
+		Player_car=GameObject.FindWithTag("player_car").transform;
+		Player_car_Script=GameObject.FindWithTag("player_car").GetComponent<Car_Control>();
+		gui_script=GameObject.FindWithTag("gameplaygui").GetComponent<gameplayGUI>();
 		rb=this.GetComponent<Rigidbody>();
 		// The int overload with equal bounds returns that bound, so the starting speed is always
 		// 10.
@@ -92,52 +92,43 @@ public class traffic_fwd : MonoBehaviour {
 		
 		// Probe origins are raised one unit above the car's pivot so the rays do not start inside
 		// the road surface.
-		float i = 	this.transform.position.x;
-		float j = 	this.transform.position.y+1;
-		Vector3 left_side = new Vector3(i,j,this.transform.position.z);
-		Vector3 foword_detetor;
-		Vector3 foword_detetor_2;
-		Vector3 foword_detetor_3;
-		Vector3 foword_detetor_4;
-		
-		float  k = 	this.transform.position.x;
-		float  l = 	this.transform.position.y+1;
+		float x = this.transform.position.x;
+		float y = this.transform.position.y+1;
+		Vector3 left_side = new Vector3(x,y,this.transform.position.z);
+		Vector3 forward_detector;
+		Vector3 back_detector;
+		Vector3 down_detector_1;
+		Vector3 down_detector_2;
 		
 		if (isRotation){
-			foword_detetor=new Vector3(k,l,this.transform.position.z-xB);
-			foword_detetor_2=new Vector3(k,l,this.transform.position.z+xF);
+			forward_detector=new Vector3(x,y,this.transform.position.z-xB);
+			back_detector=new Vector3(x,y,this.transform.position.z+xF);
 		}
 		else{
-			foword_detetor=new Vector3(k,l,this.transform.position.z+xF);
-			foword_detetor_2=new Vector3(k,l,this.transform.position.z-xB);
+			forward_detector=new Vector3(x,y,this.transform.position.z+xF);
+			back_detector=new Vector3(x,y,this.transform.position.z-xB);
 			
 		}
 	
 		
 		
-		float  m = 	this.transform.position.x;
-		float  n = 	this.transform.position.y;
-		Vector3 raycast_down=new Vector3(m,n,this.transform.position.z);
+		Vector3 raycast_down=this.transform.position;
 		
-		float  o = 	this.transform.position.x;
-		float  q = 	this.transform.position.y+1;
-		foword_detetor_3=new Vector3(o,q,this.transform.position.z+xD_1);
+		down_detector_1=new Vector3(x,y,this.transform.position.z+xD_1);
 				
-		float  s = 	this.transform.position.x;
-		float  t = 	this.transform.position.y+1;
-		foword_detetor_4=new Vector3(s,t,this.transform.position.z-xD_2);
+		down_detector_2=new Vector3(x,y,this.transform.position.z-xD_2);
 		
 		if (isRotation){
 			// In the rotated case the slower car ahead is found but speeds are never swapped, so
 			// oncoming cars keep their own speed.
-			if (Physics.Raycast (foword_detetor, forward,out hit,20)){
+			if (Physics.Raycast (forward_detector, forward,out hit,20)){
 				
 					
 				if (hit.collider.tag =="back"){
 						if (!isGet || F_car_script.transform != hit.collider.gameObject.transform.parent){
 							// Assumes the "back" collider is a child of a traffic car; the script
 							// is cached while the ray keeps hitting that car's "back" collider.
-							F_car_script=(traffic_fwd)hit.collider.gameObject.transform.parent.gameObject.GetComponent(typeof(traffic_fwd));
+							F_car_script=hit.collider.gameObject.transform.parent.gameObject.GetComponent<traffic_fwd>();
 							isGet=true;
 						}
 						if (minSpeed > F_car_script.minSpeed){
@@ -154,12 +145,12 @@ public class traffic_fwd : MonoBehaviour {
 			}
 		}
         else{
-				if (Physics.Raycast (foword_detetor, forward,out hit,20)){
+				if (Physics.Raycast (forward_detector, forward,out hit,20)){
 					
 					
 				if (hit.collider.tag =="back"){
 						if (!isGet || F_car_script.transform != hit.collider.gameObject.transform.parent){
-							F_car_script=(traffic_fwd)hit.collider.gameObject.transform.parent.gameObject.GetComponent(typeof(traffic_fwd));
+							F_car_script=hit.collider.gameObject.transform.parent.gameObject.GetComponent<traffic_fwd>();
 							isGet=true;
 						}
 						if (minSpeed > F_car_script.minSpeed){
@@ -183,7 +174,7 @@ public class traffic_fwd : MonoBehaviour {
 		
 		
 		if (isRotation){
-			if (Physics.Raycast (foword_detetor_2, back,out hit,10)){
+			if (Physics.Raycast (back_detector, back,out hit,10)){
 				if (hit.collider.tag =="front"){
 					
 					// A car coming from behind within 3 units makes this car speed up by 0.1 per
@@ -201,7 +192,7 @@ public class traffic_fwd : MonoBehaviour {
 		}
 		}
 		else{
-			if (Physics.Raycast (foword_detetor_2, back,out hit,10)){
+			if (Physics.Raycast (back_detector, back,out hit,10)){
 		if (hit.collider.tag =="front"){
 					
 					if(hit.distance<=3){
@@ -231,16 +222,12 @@ public class traffic_fwd : MonoBehaviour {
 						isRayCast_down=false;
 						// Respawned on top of another car: move 20 units further along z and drop
 						// onto the road at y 0.1.
-						float tempFloat = hit.collider.gameObject.transform.position.z+20;
 						Vector3 tempVect3 = this.transform.position;
-						float _var = tempFloat;
-						tempVect3.z = _var;
+						tempVect3.z = hit.collider.gameObject.transform.position.z+20;
 						this.transform.position = tempVect3;
 						
-						float tempFloat_ = 0.1f;
 						Vector3 tempVect3_ = this.transform.position;
-						float _var_ = tempFloat_;
-						tempVect3_.y = _var_;
+						tempVect3_.y = 0.1f;
 						this.transform.position = tempVect3_;
 					}
 				}
@@ -250,10 +237,8 @@ public class traffic_fwd : MonoBehaviour {
 					if (isChangeY)
 					{
 						isRayCast_down=false;
-						float tempFloat = 0.1f;
 						Vector3 tempVect3 = this.transform.position;
-						float _var = tempFloat;
-						tempVect3.y = _var;
+						tempVect3.y = 0.1f;
 						this.transform.position = tempVect3;
 						isChangeY=false;
 					}
@@ -262,22 +247,18 @@ public class traffic_fwd : MonoBehaviour {
 			
 				// Probe at z + xD_1 checks that the front of the car is clear as well as its
 				// centre.
-				if (Physics.Raycast (foword_detetor_3, down,out hit,50)){
+				if (Physics.Raycast (down_detector_1, down,out hit,50)){
 					if (hit.collider.tag =="Car"||hit.collider.tag =="front"||hit.collider.tag =="back"){
 						this.isChangeY=true;
 						if (isChangeY)
 						{
 							isRayCast_down=false;
-							float tempFloat = hit.collider.gameObject.transform.position.z+20;
 							Vector3 tempVect3 = this.transform.position;
-							float _var = tempFloat;
-							tempVect3.z = _var;
+							tempVect3.z = hit.collider.gameObject.transform.position.z+20;
 							this.transform.position = tempVect3;
 							
-							float tempFloat_ = 0.1f;
 							Vector3 tempVect3_ = this.transform.position;
-							float _var_ = tempFloat_;
-							tempVect3_.y = _var_;
+							tempVect3_.y = 0.1f;
 							this.transform.position = tempVect3_;
 						}
 					}
@@ -287,10 +268,8 @@ public class traffic_fwd : MonoBehaviour {
 						if (isChangeY)
 						{
 							isRayCast_down=false;
-							float tempFloat = 0.1f;
 							Vector3 tempVect3 = this.transform.position;
-							float _var = tempFloat;
-							tempVect3.y = _var;
+							tempVect3.y = 0.1f;
 							this.transform.position = tempVect3;
 							isChangeY=false;
 						}
@@ -298,22 +277,18 @@ public class traffic_fwd : MonoBehaviour {
 						
 				}
 							// Probe at z - xD_2 covers the rear of the car in the same way.
-							if (Physics.Raycast (foword_detetor_4, down,out hit,50)){
+							if (Physics.Raycast (down_detector_2, down,out hit,50)){
 								if (hit.collider.tag =="Car"||hit.collider.tag =="front"||hit.collider.tag =="back"){
 									this.isChangeY=true;
 									if (isChangeY)
 									{
 										isRayCast_down=false;
-										float tempFloat = hit.collider.gameObject.transform.position.z+20;
 										Vector3 tempVect3 = this.transform.position;
-										float _var = tempFloat;
-										tempVect3.z = _var;
+										tempVect3.z = hit.collider.gameObject.transform.position.z+20;
 										this.transform.position = tempVect3;
 										
-										float tempFloat_ = 0.1f;
 										Vector3 tempVect3_ = this.transform.position;
-										float _var_ = tempFloat_;
-										tempVect3_.y = _var_;
+										tempVect3_.y = 0.1f;
 										this.transform.position = tempVect3_;
 									}
 								}
@@ -323,10 +298,8 @@ public class traffic_fwd : MonoBehaviour {
 									if (isChangeY)
 									{
 										isRayCast_down=false;
-										float tempFloat = 0.1f;
 										Vector3 tempVect3 = this.transform.position;
-										float _var = tempFloat;
-										tempVect3.y = _var;
+										tempVect3.y = 0.1f;
 										this.transform.position = tempVect3;
 										isChangeY=false;
 						}
@@ -347,17 +320,17 @@ public class traffic_fwd : MonoBehaviour {
 				}
 		}
 		
-		Debug.DrawRay(foword_detetor, forward * 20, Color.blue);
-		Debug.DrawRay(foword_detetor_2, back*10, Color.red);
+		Debug.DrawRay(forward_detector, forward * 20, Color.blue);
+		Debug.DrawRay(back_detector, back*10, Color.red);
 		
 		if (isRotation){
-			Debug.DrawRay(foword_detetor, forward * 20, Color.blue);
-		Debug.DrawRay(foword_detetor_2, back*10, Color.red);
+			Debug.DrawRay(forward_detector, forward * 20, Color.blue);
+		Debug.DrawRay(back_detector, back*10, Color.red);
 		}
 		
 		Debug.DrawRay(raycast_down, down*50, Color.black);
-		Debug.DrawRay(foword_detetor_3, down*50, Color.black);
-		Debug.DrawRay(foword_detetor_4, down*50, Color.black);
+		Debug.DrawRay(down_detector_1, down*50, Color.black);
+		Debug.DrawRay(down_detector_2, down*50, Color.black);
 		Debug.DrawRay(left_side, left*3, Color.yellow);
 		
 		
@@ -374,24 +347,18 @@ public class traffic_fwd : MonoBehaviour {
 			minSpeed=Mathf.Abs(UnityEngine.Random.Range(10,10));
 			euler=new Vector3(0,0,0);
 			
-			int tempFloat = 0;
-						Quaternion tempVect3 = this.transform.rotation;
-						float _var = tempFloat;
-						tempVect3.x = _var;
-						this.transform.rotation = tempVect3;
+						Quaternion tempRotation = this.transform.rotation;
+						tempRotation.x = 0;
+						this.transform.rotation = tempRotation;
 						
 			// Respawn 270 units ahead of the player and 30 units up, so the downward probes can
 			// find the road, or another car, below.
-			float tempFloat_=Player_car.position.z+270;
 						Vector3 tempVect3_ = this.transform.position;
-						float _var_ = tempFloat_;
-						tempVect3_.z = _var_;
+						tempVect3_.z = Player_car.position.z+270;
 						this.transform.position = tempVect3_;
 						
-			int tempFloat__ = 30;
 						Vector3 tempVect3__ = this.transform.position;
-						float _var__ = tempFloat__;
-						tempVect3__.y = _var__;
+						tempVect3__.y = 30;
 						this.transform.position = tempVect3__;
 						
 			isRayCast_down=true;
@@ -401,17 +368,13 @@ public class traffic_fwd : MonoBehaviour {
 		// Keeps the car inside the road width of x from -8 to 8 after side pushes or respawn.
 		if (this.transform.position.x > 8f){
 			
-			int tempFloat = 8;
 						Vector3 tempVect3 = this.transform.position;
-						float _var = tempFloat;
-						tempVect3.x = _var;
+						tempVect3.x = 8;
 						this.transform.position = tempVect3;
 		}
 		if (this.transform.position.x < -8f){
-			int tempFloat = -8;
 						Vector3 tempVect3 = this.transform.position;
-						float _var = tempFloat;
-						tempVect3.x = _var;
+						tempVect3.x = -8;
 						this.transform.position = tempVect3;
 		}
 		
@@ -464,11 +427,9 @@ public class traffic_fwd : MonoBehaviour {
 			FX_side_collision.SetActive(false);
 			
 			        euler=new Vector3(0,0,0);
-			int tempFloat = 0;
-						Quaternion tempVect3 = this.transform.rotation;
-						float _var = tempFloat;
-						tempVect3.x = _var;
-						this.transform.rotation = tempVect3;
+						Quaternion tempRotation = this.transform.rotation;
+						tempRotation.x = 0;
+						this.transform.rotation = tempRotation;
 			      
 			rb.velocity=this.transform.forward*12.5f;
 			
@@ -495,10 +456,8 @@ public class traffic_fwd : MonoBehaviour {
 		
 		if (Player_car_Script.time_interval>0.7f){
 			
-			float tempFloat = Player_car.transform.position.z+200;
 						Vector3 tempVect3 = this.transform.position;
-						float _var = tempFloat;
-						tempVect3.z = _var;
+						tempVect3.z = Player_car.transform.position.z+200;
 						this.transform.position = tempVect3;
 			
 			print ("position changed,traffic car");
@@ -524,10 +483,8 @@ public class traffic_fwd : MonoBehaviour {
 		
 		if (Player_car_Script.time_interval>0.7f){
 			
-			float tempFloat = Player_car.transform.position.z+170;
 						Vector3 tempVect3 = this.transform.position;
-						float _var = tempFloat;
-						tempVect3.z = _var;
+						tempVect3.z = Player_car.transform.position.z+170;
 						this.transform.position = tempVect3;
 			
 			print ("position changed,traffic car");
@@ -557,10 +514,8 @@ public class traffic_fwd : MonoBehaviour {
 		
 		if (Player_car_Script.time_interval>0.7f){
 			
-			float tempFloat = Player_car.transform.position.z+170;
 						Vector3 tempVect3 = this.transform.position;
-						float _var = tempFloat;
-						tempVect3.z = _var;
+						tempVect3.z = Player_car.transform.position.z+170;
 						this.transform.position = tempVect3;
 			
 			print ("position changed,traffic car");
@@ -580,40 +535,30 @@ public class traffic_fwd : MonoBehaviour {
 		// traffic.
 		if (PlayerPrefs.GetInt("Select_mode")==1){
 			if (X_axis_position==1){
-			float tempFloat = 	this.position1.transform.position.x;
 						Vector3 tempVect3 = this.transform.position;
-						float _var = tempFloat;
-						tempVect3.x = _var;
+						tempVect3.x = this.position1.transform.position.x;
 						this.transform.position = tempVect3;
 				}
 			 if (X_axis_position==2){
-			 	float tempFloat = 	this.position2.transform.position.x;
 						Vector3 tempVect3 = this.transform.position;
-						float _var = tempFloat;
-						tempVect3.x = _var;
+						tempVect3.x = this.position2.transform.position.x;
 						this.transform.position = tempVect3;
 				}
 			if (X_axis_position==3){
-			 	float tempFloat = 	this.position3.transform.position.x;
 						Vector3 tempVect3 = this.transform.position;
-						float _var = tempFloat;
-						tempVect3.x = _var;
+						tempVect3.x = this.position3.transform.position.x;
 						this.transform.position = tempVect3;
 				}
 				
 				if (X_axis_position==4){
-			 	float tempFloat = 	this.position4.transform.position.x;
 						Vector3 tempVect3 = this.transform.position;
-						float _var = tempFloat;
-						tempVect3.x = _var;
+						tempVect3.x = this.position4.transform.position.x;
 						this.transform.position = tempVect3;
 				}
 				
 				if (X_axis_position==5){
-					float tempFloat = 	this.position5.transform.position.x;
 						Vector3 tempVect3 = this.transform.position;
-						float _var = tempFloat;
-						tempVect3.x = _var;
+						tempVect3.x = this.position5.transform.position.x;
 						this.transform.position = tempVect3;
 				}
 				
@@ -625,75 +570,55 @@ public class traffic_fwd : MonoBehaviour {
 			if (X_axis_position==1){
 		
 				isRotation=false;
-				int tempFloat = 0;
-						Quaternion tempVect3 = this.transform.rotation;
-						float _var = tempFloat;
-						tempVect3.y = _var;
-						this.transform.rotation = tempVect3;
+						Quaternion tempRotation = this.transform.rotation;
+						tempRotation.y = 0;
+						this.transform.rotation = tempRotation;
 						
-				float tempFloat_ = 	this.position1.transform.position.x;
 						Vector3 tempVect3_ = this.transform.position;
-						float _var_ = tempFloat_;
-						tempVect3_.x = _var_;
+						tempVect3_.x = this.position1.transform.position.x;
 						this.transform.position = tempVect3_;
 			}
 			 if (X_axis_position==2){
 			 	isRotation=false;
-					int tempFloat = 0;
-						Quaternion tempVect3 = this.transform.rotation;
-						float _var = tempFloat;
-						tempVect3.y = _var;
-						this.transform.rotation = tempVect3;
+						Quaternion tempRotation = this.transform.rotation;
+						tempRotation.y = 0;
+						this.transform.rotation = tempRotation;
 						
-				float tempFloat_ = 	this.position2.transform.position.x;
 						Vector3 tempVect3_ = this.transform.position;
-						float _var_ = tempFloat_;
-						tempVect3_.x = _var_;
+						tempVect3_.x = this.position2.transform.position.x;
 						this.transform.position = tempVect3_;
 			}
 			if (X_axis_position==3){
 			 	isRotation=false;
-					int tempFloat = 0;
-						Quaternion tempVect3 = this.transform.rotation;
-						float _var = tempFloat;
-						tempVect3.y = _var;
-						this.transform.rotation = tempVect3;
+						Quaternion tempRotation = this.transform.rotation;
+						tempRotation.y = 0;
+						this.transform.rotation = tempRotation;
 						
-				float tempFloat_ = 	this.position3.transform.position.x;
 						Vector3 tempVect3_ = this.transform.position;
-						float _var_ = tempFloat_;
-						tempVect3_.x = _var_;
+						tempVect3_.x = this.position3.transform.position.x;
 						this.transform.position = tempVect3_;
 			}
 				
 				if (X_axis_position==4){
 				// Lanes 4 and 5 face the other way, so the probes in Update swap front and back.
 				isRotation=true;
-				int tempFloat = 180;
 						Vector3 tempVect3 = this.transform.eulerAngles;
-						float _var = tempFloat;
-						tempVect3.y = _var;
+						tempVect3.y = 180;
 						this.transform.eulerAngles = tempVect3;
 							
-				float tempFloat_ = 	this.position4.transform.position.x;
 						Vector3 tempVect3_ = this.transform.position;
-						float _var_ = tempFloat_;
-						tempVect3_.x = _var_;
+						tempVect3_.x = this.position4.transform.position.x;
 						this.transform.position = tempVect3_;
 			}
 				
 				if (X_axis_position==5){
 				isRotation=true;
-				int tempFloat = 180;
 						Vector3 tempVect3 = this.transform.eulerAngles;
-						float _var = tempFloat;
-						tempVect3.y = _var;
+						tempVect3.y = 180;
 						this.transform.eulerAngles = tempVect3;
 							
-				float tempFloat_ = 	this.position5.transform.position.x;
 						Vector3 tempVect3_ = this.transform.position;
-						float _var_ = tempFloat_;
-						tempVect3_.x = _var_;
+						tempVect3_.x = this.position5.transform.position.x;
 						this.transform.position = tempVect3_;
 				}
 				if (X_axis_position==6){
