@@ -161,10 +161,8 @@ en_sS = true;
 	PlayerPrefs.SetInt("gameOver",0);
 	PlayerPrefs.SetInt("death",0);
 		speed_ = norm_speed;
-		float SS = 1.2f;
-
 		Vector3 velocity = rigidbody.velocity;
-		velocity.z = SS ;
+		velocity.z = 1.2f;
 		rigidbody.velocity = velocity;
 
 		anim = GetComponent<Animator>();
@@ -347,13 +345,11 @@ public virtual void Update(){
 				}
 ///#########################################Fire Button END
 
-				var euler_angl = 180;
 				Vector3 angles = transform.eulerAngles;
-				angles.y = euler_angl ;
+				angles.y = 180;
 				transform.eulerAngles = angles;
 
-				Vector3 movedt;
-				movedt = new 
+				Vector3 movedt = new 
 					Vector3(gameObject.transform.position.x+Time.deltaTime*a.x,
 					        gameObject.transform.position.y ,
 					        gameObject.transform.position.z );
@@ -611,9 +607,7 @@ public virtual  void  FireButoon(){
 foreach(Touch  touch  in  Input.touches){
 bool  isInsideZone  =  false;
 
-Vector2  touchPos ;
-touchPos = new Vector2();
-        touchPos = touch.position;
+Vector2  touchPos = touch.position;
         // Touch y starts at the bottom while GUI Rects start at the top, so y is flipped before
         // testing touchZone.
         touchPos.y = Screen.height - touchPos.y;
@@ -670,9 +664,7 @@ public virtual void  StuntButoon(){
 foreach (Touch touch in Input.touches) {
 		bool isInsideZone = false;
 		
-		Vector2 touchPos ;
-		touchPos = new Vector2();
-	        touchPos = touch.position;
+		Vector2 touchPos = touch.position;
 	        touchPos.y = Screen.height - touchPos.y;
 		if (StunttouchZone.Contains (touchPos))
 	    isInsideZone = true;

@@ -256,8 +256,4 @@ public class GameControl : MonoBehaviour
                 gameObject.SendMessage("ButtonPressed", "GameOver Retry Btn");
         }
     }
-
-    void Main()
-    {
-    }
 }

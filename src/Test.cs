@@ -23,7 +23,6 @@ public class Test : MonoBehaviour
 			such = false;
 		}
 		
-		var TempString = i.ToString();
-		Debug.Log(TempString.Length);
+		Debug.Log(i.ToString().Length);
 	}
 }

@@ -12,13 +12,9 @@ public class heyzap_meditationMenu1 : MonoBehaviour
 
     public bool bool_;
 
-    public heyzap_meditationMenu1()
-    {
-    }
-
     public virtual void Start()
     {
-        Heyzap.HeyzapAds.Start("YOUR_HEYZAP_PUBLISHER_ID", 0);
+        Heyzap.HeyzapAds.Start("YOUR_HEYZAP_PUBLISHER_ID", Heyzap.HeyzapAds.FLAG_NO_OPTIONS);
     }
 
     public virtual void Update()
@@ -47,9 +43,9 @@ public class heyzap_meditationMenu1 : MonoBehaviour
     public virtual void ShowBanner()
     {
         Debug.Log("Banner");
-        Heyzap.HZBannerShowOptions hZBannerShowOption = new Heyzap.HZBannerShowOptions();
-        hZBannerShowOption.Position = "top";
-        Heyzap.HZBannerAd.ShowWithOptions(hZBannerShowOption);
+        Heyzap.HZBannerShowOptions options = new Heyzap.HZBannerShowOptions();
+        options.Position = Heyzap.HZBannerShowOptions.POSITION_TOP;
+        Heyzap.HZBannerAd.ShowWithOptions(options);
     }
 
     public virtual void ShowInter()
@@ -94,9 +90,5 @@ public class heyzap_meditationMenu1 : MonoBehaviour
     public virtual void HideBanner()
     {
         Heyzap.HZBannerAd.Hide();
-    }
-
-    public virtual void Main()
-    {
     }
 }

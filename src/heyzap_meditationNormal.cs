@@ -6,13 +6,9 @@ public class heyzap_meditationNormal : MonoBehaviour
 {
     public bool bool_;
 
-    public heyzap_meditationNormal()
-    {
-    }
-
     public virtual void Start()
     {
-        Heyzap.HeyzapAds.Start("YOUR_HEYZAP_PUBLISHER_ID", 0);
+        Heyzap.HeyzapAds.Start("YOUR_HEYZAP_PUBLISHER_ID", Heyzap.HeyzapAds.FLAG_NO_OPTIONS);
     }
 
     public virtual void Update()
@@ -29,9 +25,9 @@ public class heyzap_meditationNormal : MonoBehaviour
     public virtual void ShowBanner()
     {
         Debug.Log("Banner");
-        Heyzap.HZBannerShowOptions hZBannerShowOption = new Heyzap.HZBannerShowOptions();
-        hZBannerShowOption.Position = "top";
-        Heyzap.HZBannerAd.ShowWithOptions(hZBannerShowOption);
+        Heyzap.HZBannerShowOptions options = new Heyzap.HZBannerShowOptions();
+        options.Position = Heyzap.HZBannerShowOptions.POSITION_TOP;
+        Heyzap.HZBannerAd.ShowWithOptions(options);
     }
 
     public virtual void ShowInter()
@@ -67,9 +63,5 @@ public class heyzap_meditationNormal : MonoBehaviour
     public virtual void HideBanner()
     {
         Heyzap.HZBannerAd.Hide();
-    }
-
-    public virtual void Main()
-    {
     }
 }

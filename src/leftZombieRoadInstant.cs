@@ -4,9 +4,9 @@ using UnityEngine;
 [Serializable]
 public class leftZombieRoadInstant : MonoBehaviour
 {
-    public float sensorLength;
+    public float sensorLength = 10f;
 
-    public float startPoint;
+    public float startPoint = 0.2f;
 
     public float tame_move;
 
@@ -15,12 +15,6 @@ public class leftZombieRoadInstant : MonoBehaviour
     public bool en_spawn;
 
     public float speed;
-
-    public leftZombieRoadInstant()
-    {
-        this.sensorLength = 10f;
-        this.startPoint = 0.2f;
-    }
 
     public virtual void Start()
     {
@@ -58,21 +52,18 @@ public class leftZombieRoadInstant : MonoBehaviour
 
     public virtual void Sensor()
     {
-        Vector3 vector3 = new Vector3();
-        vector3 = this.transform.position;
-        vector3 = vector3 + (this.transform.forward * this.startPoint);
+        Vector3 rayStart = this.transform.position + (this.transform.forward * this.startPoint);
         RaycastHit raycastHit = new RaycastHit();
         // The ray starts startPoint (0.2) ahead of the object so it does not hit its own collider;
         // a "RightBox" within sensorLength (10) moves the object 100 units along z.
-        if (Physics.Raycast(new Vector3(vector3.x, vector3.y, vector3.z), this.transform.forward, out raycastHit, this.sensorLength) && raycastHit.transform.tag == "RightBox")
+        if (Physics.Raycast(rayStart, this.transform.forward, out raycastHit, this.sensorLength) && raycastHit.transform.tag == "RightBox")
         {
-            float num = this.transform.position.z + 100;
-            Vector3 vector31 = this.transform.position;
-            vector31.z = num;
-            this.transform.position = vector31;
+            Vector3 position = this.transform.position;
+            position.z = position.z + 100;
+            this.transform.position = position;
         }
         // If nothing is hit, raycastHit.point stays at the origin, so the debug line runs there.
-        Debug.DrawLine(new Vector3(vector3.x, vector3.y, vector3.z), raycastHit.point, Color.red);
+        Debug.DrawLine(rayStart, raycastHit.point, Color.red);
     }
 
     /// <summary>
@@ -99,9 +90,5 @@ public class leftZombieRoadInstant : MonoBehaviour
     {
         this.Death();
         this.Chay();
-    }
-
-    public virtual void Main()
-    {
     }
 }

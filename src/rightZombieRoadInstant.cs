@@ -12,10 +12,6 @@ public class rightZombieRoadInstant : MonoBehaviour
 
     public float speed;
 
-    public rightZombieRoadInstant()
-    {
-    }
-
     public virtual void Start()
     {
     }
@@ -71,9 +67,5 @@ public class rightZombieRoadInstant : MonoBehaviour
     {
         this.Death();
         this.Chay();
-    }
-
-    public virtual void Main()
-    {
     }
 }

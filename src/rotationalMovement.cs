@@ -22,9 +22,4 @@ public class rotationalMovement : MonoBehaviour
         angles.y += Time.deltaTime * speed;
         transform.eulerAngles = angles;
     }
-
-    void Main()
-    {
-
-    }
 }
