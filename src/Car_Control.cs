@@ -179,10 +179,6 @@ public class Car_Control : UnityEngine.MonoBehaviour
 
 	public bool isTriggerCount;
 
-	public Car_Control()
-	{
-	}
-
 	public virtual void Awake()
 	{
 		ratio = new UnityEngine.Vector2(UnityEngine.Screen.width / 1280f, UnityEngine.Screen.height / 800f);
@@ -265,7 +261,7 @@ public class Car_Control : UnityEngine.MonoBehaviour
 					if (!isTwinkle_Boost)
 					{
 						isTwinkle_Boost = true;
-						StartCoroutine_Auto(Twinkle_Boost());
+						StartCoroutine(Twinkle_Boost());
 					}
 				}
 				else if (Boost_interval >= 10f)
@@ -282,7 +278,7 @@ public class Car_Control : UnityEngine.MonoBehaviour
 					if (!isTwinkle_Boost)
 					{
 						isTwinkle_Boost = true;
-						StartCoroutine_Auto(Twinkle_Boost());
+						StartCoroutine(Twinkle_Boost());
 					}
 				}
 				else if (Boost_interval >= 15f)
@@ -299,7 +295,7 @@ public class Car_Control : UnityEngine.MonoBehaviour
 					if (!isTwinkle_Boost)
 					{
 						isTwinkle_Boost = true;
-						StartCoroutine_Auto(Twinkle_Boost());
+						StartCoroutine(Twinkle_Boost());
 					}
 				}
 				else if (Boost_interval >= 25f)
@@ -323,7 +319,7 @@ public class Car_Control : UnityEngine.MonoBehaviour
 					if (!isTwinkle_Shield)
 					{
 						isTwinkle_Shield = true;
-						StartCoroutine_Auto(Twinkle_Shield());
+						StartCoroutine(Twinkle_Shield());
 					}
 				}
 				else if (Shield_interval >= 10f)
@@ -375,23 +371,21 @@ public class Car_Control : UnityEngine.MonoBehaviour
 			// by FoothPathLimits.
 			clampedPosition.x = UnityEngine.Mathf.Clamp(transform.position.x, -8.5f, 8.5f);
 			transform.position = clampedPosition;
-			int num = UnityEngine.Input.touchCount;
-			int i;
-			for (i = 0; i < num; i++)
+			for (int i = 0; i < UnityEngine.Input.touchCount; i++)
 			{
 				UnityEngine.Touch touch = UnityEngine.Input.GetTouch(i);
-				bool flag = false;
+				bool isInsideRaceZone = false;
 				UnityEngine.Vector2 position = touch.position;
 				// Touch y starts at the bottom of the screen and GUI Rect y starts at the top, so
 				// y is flipped before testing the zones.
 				position.y = UnityEngine.Screen.height - position.y;
 				if (RaceZone.Contains(position))
 				{
-					flag = true;
+					isInsideRaceZone = true;
 				}
 				// The zone keeps whichever finger touched it most recently. That finger's Ended or
 				// Canceled phase releases the button.
-				if (flag && (Race_FingerId == -1 || Race_FingerId != touch.fingerId))
+				if (isInsideRaceZone && (Race_FingerId == -1 || Race_FingerId != touch.fingerId))
 				{
 					Race_FingerId = touch.fingerId;
 				}
@@ -407,12 +401,12 @@ public class Car_Control : UnityEngine.MonoBehaviour
 						isRace_Btn_down = true;
 					}
 				}
-				bool flag2 = false;
+				bool isInsideBrakeZone = false;
 				if (BrakeZone.Contains(position))
 				{
-					flag2 = true;
+					isInsideBrakeZone = true;
 				}
-				if (flag2 && (Brake_FingerId == -1 || Brake_FingerId != touch.fingerId))
+				if (isInsideBrakeZone && (Brake_FingerId == -1 || Brake_FingerId != touch.fingerId))
 				{
 					Brake_FingerId = touch.fingerId;
 				}
@@ -456,21 +450,17 @@ public class Car_Control : UnityEngine.MonoBehaviour
 
 	public virtual void CalculateDist()
 	{
-		UnityEngine.Vector3 vector = transform.TransformDirection(UnityEngine.Vector3.left);
-		UnityEngine.Vector3 vector2 = transform.TransformDirection(UnityEngine.Vector3.right);
+		UnityEngine.Vector3 left = transform.TransformDirection(UnityEngine.Vector3.left);
+		UnityEngine.Vector3 right = transform.TransformDirection(UnityEngine.Vector3.right);
 		float x = transform.position.x;
 		float y = transform.position.y + 1f;
-		UnityEngine.Vector3 position = transform.position;
-		UnityEngine.Vector3 vector3 = new UnityEngine.Vector3(x, y, position.z + zf);
-		float x2 = transform.position.x;
-		float y2 = transform.position.y + 1f;
-		UnityEngine.Vector3 position2 = transform.position;
-		UnityEngine.Vector3 vector4 = new UnityEngine.Vector3(x2, y2, position2.z + zb);
-		UnityEngine.Debug.DrawRay(vector3, vector * 4f, UnityEngine.Color.black);
-		UnityEngine.Debug.DrawRay(vector4, vector * 4f, UnityEngine.Color.black);
+		UnityEngine.Vector3 frontRayStart = new UnityEngine.Vector3(x, y, transform.position.z + zf);
+		UnityEngine.Vector3 backRayStart = new UnityEngine.Vector3(x, y, transform.position.z + zb);
+		UnityEngine.Debug.DrawRay(frontRayStart, left * 4f, UnityEngine.Color.black);
+		UnityEngine.Debug.DrawRay(backRayStart, left * 4f, UnityEngine.Color.black);
 		// Either ray can set hit. A pass counts only after a "front" tag and a "back" tag have
 		// each been seen within 3 units, on the same side or across both sides, in any order.
-		if (UnityEngine.Physics.Raycast(vector3, vector, out hit, 4f) || UnityEngine.Physics.Raycast(vector4, vector, out hit, 4f))
+		if (UnityEngine.Physics.Raycast(frontRayStart, left, out hit, 4f) || UnityEngine.Physics.Raycast(backRayStart, left, out hit, 4f))
 		{
 			if (hit.collider.tag == "front" && hit.distance <= 3f)
 			{
@@ -487,11 +477,11 @@ public class Car_Control : UnityEngine.MonoBehaviour
 				isback = false;
 			}
 		}
-		UnityEngine.Debug.DrawRay(vector3, vector2 * 4f, UnityEngine.Color.black);
-		UnityEngine.Debug.DrawRay(vector4, vector2 * 4f, UnityEngine.Color.black);
+		UnityEngine.Debug.DrawRay(frontRayStart, right * 4f, UnityEngine.Color.black);
+		UnityEngine.Debug.DrawRay(backRayStart, right * 4f, UnityEngine.Color.black);
 		// The front ray on the right side reaches only 1.2 units, while the other three rays reach
 		// 4.
-		if (UnityEngine.Physics.Raycast(vector3, vector2, out hit, 1.2f) || UnityEngine.Physics.Raycast(vector4, vector2, out hit, 4f))
+		if (UnityEngine.Physics.Raycast(frontRayStart, right, out hit, 1.2f) || UnityEngine.Physics.Raycast(backRayStart, right, out hit, 4f))
 		{
 			if (hit.collider.tag == "front" && hit.distance <= 3f)
 			{
@@ -512,11 +502,9 @@ public class Car_Control : UnityEngine.MonoBehaviour
 
 	public virtual void WheelTransformRotation()
 	{
-		int num = 0;
-		while (num < Wheel_transform.Length)
+		for (int i = 0; i < Wheel_transform.Length; i++)
 		{
-			Wheel_transform[num].Rotate(UnityEngine.Vector3.right * currentSpeed);
-			num++;
+			Wheel_transform[i].Rotate(UnityEngine.Vector3.right * currentSpeed);
 		}
 	}
 
@@ -581,23 +569,23 @@ public class Car_Control : UnityEngine.MonoBehaviour
 			{
 				if (currentSpeed >= 15 && currentSpeed <= 17)
 				{
-					euler.x = UnityEngine.Mathf.Lerp(euler.x, 0f - tilt_UD + 4f, UnityEngine.Time.deltaTime * 2f);
+					euler.x = UnityEngine.Mathf.Lerp(euler.x, -tilt_UD + 4f, UnityEngine.Time.deltaTime * 2f);
 				}
 				else if (currentSpeed >= 25 && currentSpeed <= 27)
 				{
-					euler.x = UnityEngine.Mathf.Lerp(euler.x, 0f - tilt_UD + 4f, UnityEngine.Time.deltaTime * 2f);
+					euler.x = UnityEngine.Mathf.Lerp(euler.x, -tilt_UD + 4f, UnityEngine.Time.deltaTime * 2f);
 				}
 				else if (currentSpeed >= 40 && currentSpeed <= 42)
 				{
-					euler.x = UnityEngine.Mathf.Lerp(euler.x, 0f - tilt_UD + 4f, UnityEngine.Time.deltaTime * 2f);
+					euler.x = UnityEngine.Mathf.Lerp(euler.x, -tilt_UD + 4f, UnityEngine.Time.deltaTime * 2f);
 				}
 				else if (currentSpeed >= 60 && currentSpeed <= 62)
 				{
-					euler.x = UnityEngine.Mathf.Lerp(euler.x, 0f - tilt_UD + 4f, UnityEngine.Time.deltaTime * 2f);
+					euler.x = UnityEngine.Mathf.Lerp(euler.x, -tilt_UD + 4f, UnityEngine.Time.deltaTime * 2f);
 				}
 				else
 				{
-					euler.x = UnityEngine.Mathf.Lerp(euler.x, 0f - tilt_UD, UnityEngine.Time.deltaTime * 2f);
+					euler.x = UnityEngine.Mathf.Lerp(euler.x, -tilt_UD, UnityEngine.Time.deltaTime * 2f);
 				}
 			}
 			else
@@ -620,14 +608,14 @@ public class Car_Control : UnityEngine.MonoBehaviour
 		{
 			euler.x = UnityEngine.Mathf.Lerp(euler.x, 0f, UnityEngine.Time.deltaTime * 2f);
 		}
-		UnityEngine.Quaternion b = UnityEngine.Quaternion.Euler(euler);
+		UnityEngine.Quaternion bodyRotation = UnityEngine.Quaternion.Euler(euler);
 		// A blend factor of 0.9 per frame snaps the body almost straight to the target tilt. This
 		// lerp is not time based.
-		Vehicle.transform.rotation = UnityEngine.Quaternion.Lerp(Vehicle.transform.rotation, b, 0.9f);
-		UnityEngine.Quaternion b2 = UnityEngine.Quaternion.Euler(euler_wheels);
+		Vehicle.transform.rotation = UnityEngine.Quaternion.Lerp(Vehicle.transform.rotation, bodyRotation, 0.9f);
+		UnityEngine.Quaternion wheelsRotation = UnityEngine.Quaternion.Euler(euler_wheels);
 		// The wheels blend from the root transform's rotation, not from their own, so their steer
 		// never builds up across frames.
-		Wheels.transform.rotation = UnityEngine.Quaternion.Lerp(transform.rotation, b2, 0.9f);
+		Wheels.transform.rotation = UnityEngine.Quaternion.Lerp(transform.rotation, wheelsRotation, 0.9f);
 		transform.Translate(accelerator.x * UnityEngine.Time.deltaTime * axoSpeed, 0f, 0f);
 	}
 
@@ -836,7 +824,7 @@ public class Car_Control : UnityEngine.MonoBehaviour
 			Fx_TurboBoost_red.SetActive(false);
 			FxSpeedFrontTurbo_red.SetActive(false);
 		}
-		StartCoroutine_Auto(OFF_BoostParticles());
+		StartCoroutine(OFF_BoostParticles());
 	}
 
 	public virtual System.Collections.IEnumerator OFF_BoostParticles()
@@ -874,7 +862,7 @@ public class Car_Control : UnityEngine.MonoBehaviour
 			FxShield_red.SetActive(false);
 			FxShield_front_red.SetActive(false);
 		}
-		StartCoroutine_Auto(OFF_ShieldParticles());
+		StartCoroutine(OFF_ShieldParticles());
 	}
 
 	public virtual System.Collections.IEnumerator OFF_ShieldParticles()
@@ -1042,52 +1030,52 @@ public class Car_Control : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void BoostSpeed()
 	{
-		int @int = UnityEngine.PlayerPrefs.GetInt("Select_Car");
-		if (@int == 0)
+		int carVal = UnityEngine.PlayerPrefs.GetInt("Select_Car");
+		if (carVal == 0)
 		{
 			speed = 55f;
 		}
-		else if (@int == 1)
+		else if (carVal == 1)
 		{
 			speed = 56f;
 		}
-		else if (@int == 2)
+		else if (carVal == 2)
 		{
 			speed = 57f;
 		}
-		else if (@int == 3)
+		else if (carVal == 3)
 		{
 			speed = 58f;
 		}
-		else if (@int == 4)
+		else if (carVal == 4)
 		{
 			speed = 59f;
 		}
-		else if (@int == 5)
+		else if (carVal == 5)
 		{
 			speed = 60f;
 		}
-		else if (@int == 6)
+		else if (carVal == 6)
 		{
 			speed = 61f;
 		}
-		else if (@int == 7)
+		else if (carVal == 7)
 		{
 			speed = 62f;
 		}
-		else if (@int == 8)
+		else if (carVal == 8)
 		{
 			speed = 63f;
 		}
-		else if (@int == 9)
+		else if (carVal == 9)
 		{
 			speed = 64f;
 		}
-		else if (@int == 10)
+		else if (carVal == 10)
 		{
 			speed = 65f;
 		}
-		else if (@int == 11)
+		else if (carVal == 11)
 		{
 			speed = 67f;
 		}
@@ -1103,52 +1091,52 @@ public class Car_Control : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void TopSpeed()
 	{
-		int @int = UnityEngine.PlayerPrefs.GetInt("Select_Car");
-		if (@int == 0)
+		int carVal = UnityEngine.PlayerPrefs.GetInt("Select_Car");
+		if (carVal == 0)
 		{
 			topSpeed = 50f;
 		}
-		else if (@int == 1)
+		else if (carVal == 1)
 		{
 			topSpeed = 51f;
 		}
-		else if (@int == 2)
+		else if (carVal == 2)
 		{
 			topSpeed = 52f;
 		}
-		else if (@int == 3)
+		else if (carVal == 3)
 		{
 			topSpeed = 53f;
 		}
-		else if (@int == 4)
+		else if (carVal == 4)
 		{
 			topSpeed = 54f;
 		}
-		else if (@int == 5)
+		else if (carVal == 5)
 		{
 			topSpeed = 55f;
 		}
-		else if (@int == 6)
+		else if (carVal == 6)
 		{
 			topSpeed = 56f;
 		}
-		else if (@int == 7)
+		else if (carVal == 7)
 		{
 			topSpeed = 57f;
 		}
-		else if (@int == 8)
+		else if (carVal == 8)
 		{
 			topSpeed = 58f;
 		}
-		else if (@int == 9)
+		else if (carVal == 9)
 		{
 			topSpeed = 59f;
 		}
-		else if (@int == 10)
+		else if (carVal == 10)
 		{
 			topSpeed = 60f;
 		}
-		else if (@int == 11)
+		else if (carVal == 11)
 		{
 			topSpeed = 62f;
 		}

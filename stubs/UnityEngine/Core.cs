@@ -156,7 +156,6 @@ namespace UnityEngine
 			if (!co.done) Host.coroutines.Add(co);
 			return co;
 		}
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) => StartCoroutine(routine);
 
 		public static void print(object message) => Debug.Log(message);
 	}
