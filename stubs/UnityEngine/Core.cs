@@ -124,7 +124,6 @@ namespace UnityEngine
 		internal override bool Alive => !destroyed && gameObject != null && gameObject.Alive;
 
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
-		public Component GetComponent(Type type) => gameObject.GetComponent(type);
 		public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
 
 		/// <summary>Copies the state a prefab carries into a clone; references into the copied tree are remapped.</summary>
